@@ -12,8 +12,6 @@ using System.Text.RegularExpressions;
 using lib;
 using Ionic.Zip;
 using App.Resources;
-using StringEncryption;
-using LicenseClient;
 
 namespace WISE_Utility
 {
@@ -62,7 +60,7 @@ namespace WISE_Utility
         /// Grid row index of the source device in a device-to-device copy.
         /// </summary>
         private int RU_index;
-        private App.Reporting.XmlReportTask ruleExportTask;
+        private ActGetRule ruleExportTask;
         /// <summary>
         /// File name returned by the rule export. It is passed to the copy workers and used for
         /// cleanup afterwards.
@@ -92,12 +90,12 @@ namespace WISE_Utility
         /// Kept so that Monitor_OtherFunction knows which cleanup to run after the batch.
         /// </summary>
         private ACTION DO_type;
-        private LicenseActivator[] ACTION_class;
+        private action_base[] ACTION_class;
         private Thread[] ACTION_thread;
         private Thread monitor_ACTION_thread;
 
         ///
-        LicenseActivator set_class;
+        action_base set_class;
         Thread set_thread;
         Thread monitor_set_thread;
 
@@ -768,14 +766,14 @@ namespace WISE_Utility
 
                     // 0 % mutexCount is 0, so single-device workers always share mutex 0 with
                     // worker 0 of a batch run.
-                    set_class = new WorkflowSteps.StepWorker(BlockMutex[0 % mutexCount],
+                    set_class = new ActCheckInfo(BlockMutex[0 % mutexCount],
                         this,
                         step2DataGridView.Rows.Count - 1,
                         step2DataGridView.Rows[e.RowIndex].Cells["Address"].Value.ToString(),
                         ""
                         );
 
-                    set_thread = new Thread(new ThreadStart(set_class.ResetState));
+                    set_thread = new Thread(new ThreadStart(set_class.start));
                     set_thread.Start();
 
                     monitor_set_thread = new Thread(new ThreadStart(Monitor_ACTION));
@@ -962,14 +960,14 @@ namespace WISE_Utility
             // enable_control(false) has just turned off AllowUserToAddRows, which removes the
             // grid's trailing new row. So Rows.Count - 1 is the row added above, and the worker
             // reports to that row.
-            set_class = new WorkflowSteps.StepWorker(BlockMutex[0 % mutexCount],
+            set_class = new ActCheckInfo(BlockMutex[0 % mutexCount],
                    this,
                    step2DataGridView.Rows.Count - 1,
                    wisePort,
                    ""
                    );
 
-            set_thread = new Thread(new ThreadStart(set_class.ResetState));
+            set_thread = new Thread(new ThreadStart(set_class.start));
             set_thread.Start();
 
             monitor_set_thread = new Thread(new ThreadStart(Monitor_ACTION));
@@ -1312,7 +1310,7 @@ namespace WISE_Utility
                     }
                     else
                     {
-                        Row_Password = DesStringCipher.Decrypt(row.GetAttribute("Password"));
+                        Row_Password = Security.DecryptPwd(row.GetAttribute("Password"));
                     }
 
                     // The decrypted password goes into the Passin column, and the Password column
@@ -1401,7 +1399,7 @@ namespace WISE_Utility
                         }
                         else
                         {
-                            attribute_row_password.Value = DesStringCipher.Encrypt(Convert.ToString(row.Cells["Password"].Value));
+                            attribute_row_password.Value = Security.EncryptPwd(Convert.ToString(row.Cells["Password"].Value));
                         }
                         elem.AppendChild(rowX);
                         rowX.Attributes.Append(attribute_row_address);
@@ -1478,34 +1476,34 @@ namespace WISE_Utility
                 switch (type)
                 {
                     case ACTION.GetDeviceInfo:
-                        // ACTION_class is declared as LicenseActivator[] but holds an array of the
+                        // ACTION_class is declared as action_base[] but holds an array of the
                         // concrete worker type, which array covariance allows. Storing any other
                         // type in it throws ArrayTypeMismatchException, so both switches must pair
                         // each ACTION with the same worker class.
-                        ACTION_class = new WorkflowSteps.StepWorker[IP_Table.Count];
+                        ACTION_class = new ActCheckInfo[IP_Table.Count];
                         break;
                     case ACTION.Firmware_Update:
-                        ACTION_class = new Activation.ActivationWorker[IP_Table.Count];
+                        ACTION_class = new ActFirmware[IP_Table.Count];
                         break;
                     case ACTION.UI_Update:
-                        ACTION_class = new App.Activation.ActivationWorker[IP_Table.Count];
+                        ACTION_class = new ActUpdateUI[IP_Table.Count];
                         break;
                     case ACTION.UI_Reset:
-                        ACTION_class = new AppUpdater.UpdateWorker[IP_Table.Count];
+                        ACTION_class = new ActResetUI[IP_Table.Count];
                         break;
 
                     case ACTION.RuleUpdate_FormDevice:
-                        ACTION_class = new ConfigSync.ConfigSyncWorker[IP_Table.Count];
+                        ACTION_class = new ActRulePcExport[IP_Table.Count];
                         break;
                     case ACTION.RuleUpdate_FormPC:
-                        ACTION_class = new SettingsSync.SettingsSyncTask[IP_Table.Count];
+                        ACTION_class = new ActRulePcExport[IP_Table.Count];
                         break;
 
                     case ACTION.RuleBackup:
-                        ACTION_class = new App.Update.Pages.PageSaveTask[IP_Table.Count];
+                        ACTION_class = new ActRuleBackup[IP_Table.Count];
                         break;
                     case ACTION.RuleDebug:
-                        ACTION_class = new App.Update.Login.LoginTask[IP_Table.Count];
+                        ACTION_class = new ActRuleDebugBack[IP_Table.Count];
                         break;
 
                     default:
@@ -1532,7 +1530,7 @@ namespace WISE_Utility
                     switch (type)
                     {
                         case ACTION.GetDeviceInfo:
-                            ACTION_class[i] = new WorkflowSteps.StepWorker(BlockMutex[i % mutexCount],
+                            ACTION_class[i] = new ActCheckInfo(BlockMutex[i % mutexCount],
            this,
            index,
            string_ip,
@@ -1541,7 +1539,7 @@ namespace WISE_Utility
 
                             break;
                         case ACTION.Firmware_Update:
-                            ACTION_class[i] = new Activation.ActivationWorker(BlockMutex[i % mutexCount],
+                            ACTION_class[i] = new ActFirmware(BlockMutex[i % mutexCount],
            this,
            index,
            string_ip,
@@ -1552,7 +1550,7 @@ namespace WISE_Utility
 
                             break;
                         case ACTION.UI_Update:
-                            ACTION_class[i] = new App.Activation.ActivationWorker(BlockMutex[i % mutexCount],
+                            ACTION_class[i] = new ActUpdateUI(BlockMutex[i % mutexCount],
            this,
            index,
            string_ip,
@@ -1562,7 +1560,7 @@ namespace WISE_Utility
            );
                             break;
                         case ACTION.UI_Reset:
-                            ACTION_class[i] = new AppUpdater.UpdateWorker(BlockMutex[i % mutexCount],
+                            ACTION_class[i] = new ActResetUI(BlockMutex[i % mutexCount],
            this,
            index,
            string_ip,
@@ -1572,18 +1570,21 @@ namespace WISE_Utility
                             break;
 
                         case ACTION.RuleUpdate_FormDevice:
-                            ACTION_class[i] = new ConfigSync.ConfigSyncWorker(BlockMutex[i % mutexCount],
+                            // The source's rules, saved by download_src_rule, open with the
+                            // source's password.
+                            ACTION_class[i] = new ActRulePcExport(BlockMutex[i % mutexCount],
            this,
            index,
            string_ip,
            string_password,
-           remote_RuleFile,
+           Directory.GetCurrentDirectory() + @"\temp\Settings_" + remote_RuleFile + ".dat",
+           "Settings_" + remote_RuleFile + ".dat",
            source_password
            );
 
                             break;
                         case ACTION.RuleUpdate_FormPC:
-                            ACTION_class[i] = new SettingsSync.SettingsSyncTask(BlockMutex[i % mutexCount],
+                            ACTION_class[i] = new ActRulePcExport(BlockMutex[i % mutexCount],
            this,
            index,
            string_ip,
@@ -1596,7 +1597,7 @@ namespace WISE_Utility
                             break;
 
                         case ACTION.RuleBackup:
-                            ACTION_class[i] = new App.Update.Pages.PageSaveTask(BlockMutex[i % mutexCount],
+                            ACTION_class[i] = new ActRuleBackup(BlockMutex[i % mutexCount],
            this,
            index,
            string_ip,
@@ -1605,7 +1606,7 @@ namespace WISE_Utility
            );
                             break;
                         case ACTION.RuleDebug:
-                            ACTION_class[i] = new App.Update.Login.LoginTask(BlockMutex[i % mutexCount],
+                            ACTION_class[i] = new ActRuleDebugBack(BlockMutex[i % mutexCount],
            this,
            index,
            string_ip,
@@ -1619,8 +1620,8 @@ namespace WISE_Utility
                     }
 
 
-                    // ResetState is the entry point of every worker type.
-                    ACTION_thread[i] = new Thread(new ThreadStart(ACTION_class[i].ResetState));
+                    // start is the entry point of every worker type.
+                    ACTION_thread[i] = new Thread(new ThreadStart(ACTION_class[i].start));
                     ACTION_thread[i].Start();
                 }
 
@@ -2026,8 +2027,12 @@ namespace WISE_Utility
                 // RU_index is the grid row of the source, used by export_rule to drop it from the
                 // tables.
                 RU_index = Convert.ToInt16(ip_keys[source_index]);
-                ruleExportTask = new App.Reporting.XmlReportTask(null, this, RU_index, Convert.ToString(ip_values[source_index]), Convert.ToString(pw_values[source_index]));
+                ruleExportTask = new ActGetRule(null, this, RU_index, Convert.ToString(ip_values[source_index]), Convert.ToString(pw_values[source_index]));
                 export_rule();
+                // The source's certificates, when it had any, go with its rules.
+                this.ImportForm.cert_fileName = "Certificates_" + remote_RuleFile + ".zip";
+                this.ImportForm.cert_fullPath = Directory.GetCurrentDirectory() + @"\temp\" + this.ImportForm.cert_fileName;
+                this.ImportForm.item_certificates = File.Exists(this.ImportForm.cert_fullPath);
                 source_password = Convert.ToString(pw_values[source_index]);
                 DO_Action(ACTION.RuleUpdate_FormDevice);
                 return;
@@ -2043,7 +2048,7 @@ namespace WISE_Utility
         /// </summary>
         private void export_rule()
         {
-            remote_RuleFile = ruleExportTask.ExportReport();
+            remote_RuleFile = ruleExportTask.download_src_rule();
             IP_Table.Remove(RU_index);
             PW_Table.Remove(RU_index);
             if (remote_RuleFile == null)

@@ -1,6 +1,5 @@
 namespace WISE_Utility
 {
-    using App.Activation;
     using System;
     using System.ComponentModel;
     using System.Drawing;
