@@ -622,6 +622,7 @@ namespace WISE_Utility
 
         private void step2DataGridView_DoubleClick(object sender, EventArgs e)
         {
+            cgeck_ip_data_format(step2DataGridView);
         }
 
         private void cgeck_ip_data_format(DataGridView myDataGridView)
@@ -679,7 +680,7 @@ namespace WISE_Utility
         private void step2DataGridView_CellFormatting(object sender, System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
         {
             if (e.ColumnIndex != -1 &&
-                    step2DataGridView.Columns[e.ColumnIndex].Name == "Password")
+                    step2DataGridView.Columns[e.ColumnIndex].Name == "Passin")
             {
                 if (e.Value != null && Convert.ToString(e.Value) != "") //has password;
                 {
@@ -689,7 +690,7 @@ namespace WISE_Utility
                 }
                 else
                 {
-                    // An empty Password with a non-empty Account strips "admin" from the account
+                    // An empty Passin with a non-empty Account strips "admin" from the account
                     // text and marks the cell pink.
                     if (Convert.ToString(step2DataGridView.Rows[e.RowIndex].Cells["Account"].Value) != "") // when user only input password
                     {
@@ -761,14 +762,14 @@ namespace WISE_Utility
                     this.InputPasswordForm.ShowDialog();
                     if (this.InputPasswordForm.isInputPasswordOK)
                     {
-                        step2DataGridViewUpdateRowsValue(step2DataGridView.Rows.Count - 1, "IP_Address", this.InputPasswordForm.password, Color.Black, false);
+                        step2DataGridViewUpdateRowsValue(e.RowIndex, "Passin", this.InputPasswordForm.password, Color.Black, false);
                     }
 
                     // 0 % mutexCount is 0, so single-device workers always share mutex 0 with
                     // worker 0 of a batch run.
                     set_class = new ActCheckInfo(BlockMutex[0 % mutexCount],
                         this,
-                        step2DataGridView.Rows.Count - 1,
+                        e.RowIndex,
                         step2DataGridView.Rows[e.RowIndex].Cells["Address"].Value.ToString(),
                         ""
                         );
@@ -864,10 +865,25 @@ namespace WISE_Utility
         }
 
         /// <summary>
+        /// The workers name the target grid's columns by what they show.
+        /// </summary>
+        private static readonly System.Collections.Generic.Dictionary<string, string> workerColumns = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "step2_status", "Detail" }, { "step2_progress", "Message" }, { "step2_nickname", "Account" }, { "step2_version", "Password" }
+        };
+
+        private static string gridColumn(string column)
+        {
+            string name;
+            return workerColumns.TryGetValue(column, out name) ? name : column;
+        }
+
+        /// <summary>
         /// Called by workers through the form reference. A bad row index or column name is ignored.
         /// </summary>
         public void step2DataGridViewUpdateRowsColor(int rowIndex, string column, Color text_color, bool showToolTipText)
         {
+            column = gridColumn(column);
             try
             {
                 step2DataGridView.Rows[rowIndex].Cells[column].Style.ForeColor = text_color;
@@ -885,6 +901,7 @@ namespace WISE_Utility
         /// </summary>
         public void step2DataGridViewUpdateRowsValue(int rowIndex, string column, string text, Color text_color, bool showToolTipText)
         {
+            column = gridColumn(column);
             try
             {
                 step2DataGridView.Rows[rowIndex].Cells[column].Value = text;
@@ -1064,8 +1081,8 @@ namespace WISE_Utility
                 {
                     if (row.Index != step2DataGridView.Rows.Count - 1)
                     {
-                        row.Cells["Stauts"].Value = StringDecoder.DecryptString(28164);
-                        row.Cells["Stauts"].Style.ForeColor = Color.Black;
+                        row.Cells["Detail"].Value = StringDecoder.DecryptString(28164);
+                        row.Cells["Detail"].Style.ForeColor = Color.Black;
                         row.Cells["Message"].Value = "";
                         row.Cells["Message"].Style.ForeColor = Color.Black;
                     }
@@ -1372,7 +1389,7 @@ namespace WISE_Utility
         }
 
         /// <summary>
-        /// Only the trailing new row is skipped. Passwords come from the Password column and are
+        /// Only the trailing new row is skipped. Passwords come from the Passin column and are
         /// written encrypted, and an empty one stays empty. An existing file is overwritten.
         /// </summary>
         private bool saveSetting_AllListViewData(string filename)
@@ -1393,13 +1410,13 @@ namespace WISE_Utility
                         XmlAttribute attribute_row_password = xml.CreateAttribute("", "Password", "");
 
                         attribute_row_address.Value = Convert.ToString(row.Cells["Address"].Value);
-                        if (Convert.ToString(row.Cells["Password"].Value) == "")
+                        if (Convert.ToString(row.Cells["Passin"].Value) == "")
                         {
                             attribute_row_password.Value = "";
                         }
                         else
                         {
-                            attribute_row_password.Value = Security.EncryptPwd(Convert.ToString(row.Cells["Password"].Value));
+                            attribute_row_password.Value = Security.EncryptPwd(Convert.ToString(row.Cells["Passin"].Value));
                         }
                         elem.AppendChild(rowX);
                         rowX.Attributes.Append(attribute_row_address);

@@ -224,7 +224,7 @@ namespace WISE_Utility
                         }                        
 
                     default:
-                        MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_status", LanResource.Locale.GetString("MSG_ERROR_UnknownReturn") + value, Color.Red, true);
+                        MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_status", LanResource.Locale.GetString("MSG_ERROR_UnknownReturnValue") + value, Color.Red, true);
                         break;
                 }
             }

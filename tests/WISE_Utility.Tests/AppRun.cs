@@ -40,6 +40,8 @@ sealed class AppRun : IDisposable
     /// <summary>Closes the window as a user would and waits for the program to end.</summary>
     public void Stop()
     {
+        foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f != Form && f.Visible).ToArray())
+            other.Invoke(new Action(() => other.DialogResult = DialogResult.Cancel));
         WaitIdle();
         Form.BeginInvoke(new Action(Form.Close));
         Assert.True(ui.Join(10000), "the program did not end");
@@ -59,6 +61,7 @@ sealed class AppRun : IDisposable
     /// <summary>Waits until no scan, worker or monitor thread of the form runs.</summary>
     public void WaitIdle(int seconds = 120)
     {
+        UI(() => { });
         Wait(() => new[] { "scan_UpdDevice", "monitor_ACTION_thread", "monitor_set_thread" }.All(n => Get<Thread>(n) == null) ? "" : null, seconds);
     }
 
@@ -91,7 +94,7 @@ sealed class AppRun : IDisposable
     public string Answer(DialogResult result = DialogResult.OK, int seconds = 120)
     {
         Form box = Wait(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible), seconds);
-        string text = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
+        string text = Convert.ToString(box.GetType().GetField("msgbox_text", Any).GetValue(box));
         box.Invoke(new Action(() => box.DialogResult = result));
         Wait(() => box.Visible ? null : "");
         return text;
@@ -101,11 +104,13 @@ sealed class AppRun : IDisposable
     public void EnterPassword(string password)
     {
         InputPasswordForm dialog = Dialog<InputPasswordForm>();
-        dialog.Invoke(new Action(() =>
+        dialog.BeginInvoke(new Action(() =>
         {
             dialog.Controls.OfType<TextBox>().Single().Text = password;
             typeof(InputPasswordForm).GetMethod("okButton_Click", Any).Invoke(dialog, new object[] { null, EventArgs.Empty });
         }));
+        if (password != "")
+            Wait(() => dialog.Visible ? null : "");
     }
 
     public string Cell(int row, string column)
