@@ -25,6 +25,8 @@ namespace WISE_Utility
         private delegate void SetBusyStateDelegate(bool enable);
         private delegate void SetScanningPanelDelegate(bool status);
         private delegate void SetUpdatingPanelDelegate(bool status);
+        private delegate void UpdateRowsColorDelegate(int rowIndex, string column, Color text_color, bool showToolTipText);
+        private delegate void UpdateRowsValueDelegate(int rowIndex, string column, string text, Color text_color, bool showToolTipText);
 
         /// <summary>
         /// Pool of mutexes shared by all workers. Worker i gets BlockMutex[i % mutexCount], so with
@@ -879,10 +881,16 @@ namespace WISE_Utility
         }
 
         /// <summary>
-        /// Called by workers through the form reference. A bad row index or column name is ignored.
+        /// Called by workers through the form reference, and marshals itself to the UI thread. A
+        /// bad row index or column name is ignored.
         /// </summary>
         public void step2DataGridViewUpdateRowsColor(int rowIndex, string column, Color text_color, bool showToolTipText)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new UpdateRowsColorDelegate(step2DataGridViewUpdateRowsColor), new object[] { rowIndex, column, text_color, showToolTipText });
+                return;
+            }
             column = gridColumn(column);
             try
             {
@@ -901,6 +909,11 @@ namespace WISE_Utility
         /// </summary>
         public void step2DataGridViewUpdateRowsValue(int rowIndex, string column, string text, Color text_color, bool showToolTipText)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new UpdateRowsValueDelegate(step2DataGridViewUpdateRowsValue), new object[] { rowIndex, column, text, text_color, showToolTipText });
+                return;
+            }
             column = gridColumn(column);
             try
             {
@@ -1858,7 +1871,7 @@ namespace WISE_Utility
             // Millisecond is 0-999, so the package name is for example webpage_407.zip. Two packs
             // can produce the same name.
             Web_zip_sapth = @"webpage_" + System.DateTime.Now.Millisecond.ToString() + @".zip";
-            Web_fullpath = Directory.GetCurrentDirectory() + @"\UploadFiles\" + Web_zip_sapth;
+            Web_fullpath = Directory.GetCurrentDirectory() + @"\" + Web_zip_sapth;
             try
             {
                 Directory.CreateDirectory(zip_dir);

@@ -113,6 +113,30 @@ sealed class AppRun : IDisposable
             Wait(() => dialog.Visible ? null : "");
     }
 
+    public int FoundRow(string ip)
+    {
+        return UI(() => Form.step1DataGridView.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["cl1_step1_ip"].Value == ip).Index);
+    }
+
+    /// <summary>Adds a found module to the targets with its Add button and the password
+    /// dialog, and waits until its name and version are read.</summary>
+    public void AddFound(string ip, string password)
+    {
+        int row = FoundRow(ip);
+        Form.BeginInvoke(new Action(() => Call("step1DataGridView_CellContentClick", Form.step1DataGridView, new DataGridViewCellEventArgs(0, row))));
+        EnterPassword(password);
+        WaitIdle();
+    }
+
+    /// <summary>Waits for the finish message of an action on every target and for the
+    /// window to unlock.</summary>
+    public void Finish()
+    {
+        Assert.Equal("Done", Answer());
+        WaitIdle();
+        Assert.True(UI(() => Get<Button>("BtnScanDevice").Enabled));
+    }
+
     public string Cell(int row, string column)
     {
         return UI(() => Convert.ToString(Form.step2DataGridView.Rows[row].Cells[column].Value));

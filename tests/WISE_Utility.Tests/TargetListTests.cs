@@ -10,19 +10,6 @@ using Xunit;
 
 public class TargetListTests
 {
-    static int FoundRow(AppRun app, string ip)
-    {
-        return app.UI(() => app.Form.step1DataGridView.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["cl1_step1_ip"].Value == ip).Index);
-    }
-
-    static void AddFound(AppRun app, string ip, string password)
-    {
-        int row = FoundRow(app, ip);
-        app.Form.BeginInvoke(new Action(() => app.Call("step1DataGridView_CellContentClick", app.Form.step1DataGridView, new DataGridViewCellEventArgs(0, row))));
-        app.EnterPassword(password);
-        app.WaitIdle();
-    }
-
     [Fact]
     public void Scan_ListsTheModulesWithThePrefix_AndNoneFoundShowsTheErrorLabel()
     {
@@ -51,7 +38,7 @@ public class TargetListTests
         using (new Modules())
         using (var app = new AppRun())
         {
-            int row = FoundRow(app, Modules.Pump);
+            int row = app.FoundRow(Modules.Pump);
             app.Form.BeginInvoke(new Action(() => app.Call("step1DataGridView_CellContentClick", app.Form.step1DataGridView, new DataGridViewCellEventArgs(0, row))));
             app.EnterPassword("");
             Assert.Equal("", app.Answer());
@@ -93,8 +80,8 @@ public class TargetListTests
         using (new Modules())
         using (var app = new AppRun())
         {
-            AddFound(app, Modules.Pump, Modules.PumpPassword);
-            AddFound(app, Modules.Spare, Modules.SparePassword);
+            app.AddFound(Modules.Pump, Modules.PumpPassword);
+            app.AddFound(Modules.Spare, Modules.SparePassword);
             Type(app, 0, Modules.Tank);
             app.EnterPassword(Modules.TankPassword);
             app.WaitIdle();
@@ -120,9 +107,9 @@ public class TargetListTests
         using (new Modules())
         using (var app = new AppRun())
         {
-            AddFound(app, Modules.Pump, Modules.PumpPassword);
-            AddFound(app, Modules.Tank, Modules.TankPassword);
-            int found = FoundRow(app, Modules.Pump);
+            app.AddFound(Modules.Pump, Modules.PumpPassword);
+            app.AddFound(Modules.Tank, Modules.TankPassword);
+            int found = app.FoundRow(Modules.Pump);
             Assert.Equal(Color.LightPink, app.UI(() => app.Form.step1DataGridView.Rows[found].DefaultCellStyle.BackColor));
             app.Call("step2DataGridView_CellContentClick", app.Form.step2DataGridView, new DataGridViewCellEventArgs(0, 0));
             Assert.Equal(Modules.Tank, app.Cell(0, "Address"));
@@ -140,8 +127,8 @@ public class TargetListTests
             app.Click("S2btnExport_Click");
             Assert.Equal("No device has been added yet.", app.Answer());
 
-            AddFound(app, Modules.Pump, Modules.PumpPassword);
-            AddFound(app, Modules.Tank, Modules.TankPassword);
+            app.AddFound(Modules.Pump, Modules.PumpPassword);
+            app.AddFound(Modules.Tank, Modules.TankPassword);
             string list = Path.Combine(app.Folder, "list.xml");
             Assert.True((bool)app.Call("saveSetting_AllListViewData", list));
             var saved = new XmlDocument();
@@ -175,7 +162,7 @@ public class TargetListTests
         using (new Modules())
         using (var app = new AppRun())
         {
-            AddFound(app, Modules.Pump, Modules.PumpPassword);
+            app.AddFound(Modules.Pump, Modules.PumpPassword);
             app.Form.BeginInvoke(new Action(() =>
             {
                 app.Form.step2DataGridView.CurrentCell = app.Form.step2DataGridView.Rows[0].Cells["Address"];
