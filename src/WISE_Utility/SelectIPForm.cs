@@ -53,7 +53,6 @@ namespace WISE_Utility
             base.SuspendLayout();
             this.ipListBox.Location = new Point(12, 12);
             this.ipListBox.Size = new Size(200, 160);
-            this.ipListBox.DoubleClick += new EventHandler(this.okButton_Click);
             this.okButton.Location = new Point(137, 180);
             this.okButton.Size = new Size(75, 23);
             this.okButton.Click += new EventHandler(this.okButton_Click);

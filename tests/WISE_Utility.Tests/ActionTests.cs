@@ -68,18 +68,24 @@ public class ActionTests
         app.Finish();
     }
 
+    /// <summary>Chooses a firmware file with the given content and presses the update button.</summary>
+    static void UpdateFirmware(AppRun app, string content)
+    {
+        string firmware = Path.Combine(app.Folder, "firmware.dat");
+        File.WriteAllText(firmware, content);
+        SetText(app, "fw_path", firmware);
+        app.Set("fw_fullpath", firmware);
+        app.Set("fw_name", "firmware.dat");
+        app.Click("upgradeBtn_Click");
+    }
+
     [Fact]
     public void Firmware_UpdatesEveryTarget_AndAWrongPasswordStopsOnlyItsRow()
     {
         using (new Modules())
         using (var app = WithTargets(Modules.Pump, Modules.PumpPassword, Modules.Tank, Modules.TankPassword, Modules.Spare, "wrong"))
         {
-            string firmware = Path.Combine(app.Folder, "firmware.dat");
-            File.WriteAllText(firmware, "WISE-FW A2.00 B00\n");
-            SetText(app, "fw_path", firmware);
-            app.Set("fw_fullpath", firmware);
-            app.Set("fw_name", "firmware.dat");
-            app.Click("upgradeBtn_Click");
+            UpdateFirmware(app, "WISE-FW A2.00 B00\n");
             app.Finish();
 
             Assert.Equal("Firmware update completed [A1.02 B00 -> A2.00 B00]", app.Cell(0, "Detail"));
@@ -98,12 +104,7 @@ public class ActionTests
             app.Click("upgradeBtn_Click");
             Assert.Equal("Please select the firmware package file.", app.Answer());
 
-            string firmware = Path.Combine(app.Folder, "other.dat");
-            File.WriteAllText(firmware, "not a firmware file\n");
-            SetText(app, "fw_path", firmware);
-            app.Set("fw_fullpath", firmware);
-            app.Set("fw_name", "other.dat");
-            app.Click("upgradeBtn_Click");
+            UpdateFirmware(app, "not a firmware file\n");
             app.Finish();
             Assert.Equal("Writing the firmware file failed: ", app.Cell(0, "Detail"));
             Assert.Equal("A1.02 B00", app.Cell(0, "Password"));
@@ -269,12 +270,7 @@ public class ActionTests
         using (new Modules())
         using (var app = WithTargets(Modules.Pump, Modules.PumpPassword))
         {
-            string firmware = Path.Combine(app.Folder, "firmware.dat");
-            File.WriteAllText(firmware, "WISE-FW A2.00 B00\n");
-            SetText(app, "fw_path", firmware);
-            app.Set("fw_fullpath", firmware);
-            app.Set("fw_name", "firmware.dat");
-            app.Click("upgradeBtn_Click");
+            UpdateFirmware(app, "WISE-FW A2.00 B00\n");
             AppRun.Wait(() => app.UI(() => app.Get<ToolStripMenuItem>("menu_releaseToMemoryToolStripMenuItem").Visible) ? "" : null);
             Assert.False(app.UI(() => app.Control<Button>("BtnScanDevice").Enabled));
 
@@ -292,12 +288,7 @@ public class ActionTests
         using (new Modules())
         using (var app = WithTargets(Modules.Pump, Modules.PumpPassword))
         {
-            string firmware = Path.Combine(app.Folder, "firmware.dat");
-            File.WriteAllText(firmware, "WISE-FW A2.00 B00\n");
-            SetText(app, "fw_path", firmware);
-            app.Set("fw_fullpath", firmware);
-            app.Set("fw_name", "firmware.dat");
-            app.Click("upgradeBtn_Click");
+            UpdateFirmware(app, "WISE-FW A2.00 B00\n");
             app.Form.BeginInvoke(new Action(app.Form.Close));
             Assert.Equal("A process is still running. Do you want to stop it?", app.Answer(DialogResult.Cancel));
             Assert.True(app.UI(() => app.Form.Visible));

@@ -58,11 +58,13 @@ sealed class AppRun : IDisposable
         throw new TimeoutException("waited in vain");
     }
 
-    /// <summary>Waits until no scan, worker or monitor thread of the form runs.</summary>
+    /// <summary>Waits until no scan, worker or monitor thread of the form runs and the window
+    /// is unlocked again.</summary>
     public void WaitIdle(int seconds = 120)
     {
         UI(() => { });
-        Wait(() => new[] { "scan_UpdDevice", "monitor_ACTION_thread", "monitor_set_thread" }.All(n => Get<Thread>(n) == null) ? "" : null, seconds);
+        Wait(() => new[] { "scan_UpdDevice", "monitor_ACTION_thread", "monitor_set_thread" }.All(n => Get<Thread>(n) == null)
+            && UI(() => Get<Button>("BtnScanDevice").Enabled) ? "" : null, seconds);
     }
 
     public T Get<T>(string field) { return (T)Form.GetType().GetField(field, Any).GetValue(Form); }
@@ -134,7 +136,6 @@ sealed class AppRun : IDisposable
     {
         Assert.Equal("Done", Answer());
         WaitIdle();
-        Assert.True(UI(() => Get<Button>("BtnScanDevice").Enabled));
     }
 
     public string Cell(int row, string column)
