@@ -111,8 +111,8 @@ class Module:
         if tag == 'RULE_IMPORT_ITEMS':
             return self.rule_import_items(root, session)
         if tag == 'WISE':
+            self.rules = dict(self.rules or {})
             for group in root:
-                self.rules = dict(self.rules or {})
                 self.rules[group.tag] = dict(group.attrib)
             if 'certificates' in session:
                 self.certificates = session.pop('certificates')
