@@ -146,8 +146,7 @@ public class TargetListTests
             prompt.Invoke(new Action(() => prompt.DialogResult = DialogResult.Cancel));
             app.WaitIdle();
             app.Call("updateStep2DataGridView");
-            Assert.Equal("Done", app.Answer());
-            app.WaitIdle();
+            app.Finish();
             Assert.Equal(new[] { Modules.Pump, Modules.PumpPassword, "Pump", "A1.02 B00" }, new[] { app.Cell(0, "Address"), app.Cell(0, "Passin"), app.Cell(0, "Account"), app.Cell(0, "Password") });
             Assert.Equal(new[] { Modules.Tank, Modules.TankPassword, "Tank", "A1.00 B01" }, new[] { app.Cell(1, "Address"), app.Cell(1, "Passin"), app.Cell(1, "Account"), app.Cell(1, "Password") });
 
