@@ -209,6 +209,7 @@ namespace WISE_Utility
             this.step2DataGridView.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.step2DataGridView_CellValueChanged);
             this.step2DataGridView.RowsAdded += new DataGridViewRowsAddedEventHandler(step2DataGridView_RowsAdded);
             this.step2DataGridView.RowsRemoved += new DataGridViewRowsRemovedEventHandler(step2DataGridView_RowsRemoved);
+            this.step2DataGridView.UserAddedRow += new DataGridViewRowEventHandler(step2DataGridView_UserAddedRow);
             step2DataGridView.Columns["Address"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             // The mutexes must exist before Open_ScanDevice and before any worker is created.
             BlockMutex = new Mutex[mutexCount];
@@ -823,6 +824,28 @@ namespace WISE_Utility
             step2DataGridView.Rows[new_row].Cells["Passin"].Value = "";
         }
 
+        /// <summary>
+        /// Mono makes a row typed into the new row a real row only after its CellValueChanged and
+        /// raises no RowsAdded for it; it raises UserAddedRow then. A row without an index is that
+        /// row: it gets the defaults, keeps its address and has it checked once the grid has moved
+        /// on, as the check locks the grid. CancelEdit ends Mono's editing of the new row, without
+        /// which locking the grid drops the new row for good.
+        /// </summary>
+        private void step2DataGridView_UserAddedRow(object sender, DataGridViewRowEventArgs e)
+        {
+            int row = e.Row.Index - 1;
+            if (row < 0 || step2DataGridView.Rows[row].Cells["Index"].Value != null)
+            {
+                return;
+            }
+            object address = step2DataGridView.Rows[row].Cells["Address"].Value;
+            step2DataGridView.CellValueChanged -= step2DataGridView_CellValueChanged;
+            step2DataGridView_RowsAdded(sender, null);
+            step2DataGridView.CellValueChanged += step2DataGridView_CellValueChanged;
+            step2DataGridView.CancelEdit();
+            this.BeginInvoke(new Action(() => step2DataGridView.Rows[row].Cells["Address"].Value = address));
+        }
+
         private void step2DataGridView_RowsRemoved(Object sender, DataGridViewRowsRemovedEventArgs e)
         {
             // give step2DataGridView number
@@ -1316,8 +1339,11 @@ namespace WISE_Utility
                 }
 
                 // Handlers are detached so that RowsAdded does not refill each imported row with
-                // default values. Numbering comes from the file order instead, starting at 1.
+                // default values, and so that CellValueChanged, which Mono raises for the values
+                // Rows.Add sets, does not check the row and ask its password. Numbering comes
+                // from the file order instead, starting at 1.
                 step2DataGridView.RowsAdded -= step2DataGridView_RowsAdded;
+                step2DataGridView.CellValueChanged -= step2DataGridView_CellValueChanged;
                 step2DataGridView.RowsRemoved -= step2DataGridView_RowsRemoved;
                 // The grid is cleared before any row is read. If a later element fails, for
                 // example an XML comment child that cannot be cast to XmlElement, the method
@@ -1355,12 +1381,14 @@ namespace WISE_Utility
                 // restore add handler
                 step2DataGridView.RowsAdded += step2DataGridView_RowsAdded;
                 step2DataGridView.RowsRemoved += step2DataGridView_RowsRemoved;
+                step2DataGridView.CellValueChanged += step2DataGridView_CellValueChanged;
                 return false;
             }
 
             // restore add handler
             step2DataGridView.RowsAdded += step2DataGridView_RowsAdded;
             step2DataGridView.RowsRemoved += step2DataGridView_RowsRemoved;
+            step2DataGridView.CellValueChanged += step2DataGridView_CellValueChanged;
 
             return true;
         }

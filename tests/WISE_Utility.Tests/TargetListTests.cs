@@ -81,21 +81,19 @@ public class TargetListTests
         using (var app = new AppRun())
         {
             app.AddFound(Modules.Pump, Modules.PumpPassword);
-            app.AddFound(Modules.Spare, Modules.SparePassword);
-            Type(app, 0, Modules.Tank);
+            Type(app, 1, Modules.Tank);
             app.EnterPassword(Modules.TankPassword);
             app.WaitIdle();
-            Assert.Equal(Modules.TankPassword, app.Cell(0, "Passin"));
-            Assert.Equal("Tank", app.Cell(0, "Account"));
-            Assert.Equal("A1.00 B01", app.Cell(0, "Password"));
-            Assert.Equal("N/A", app.Cell(1, "Account"));
+            Assert.Equal(new[] { "2", Modules.Tank, Modules.TankPassword, "Tank", "A1.00 B01" }, new[] { app.Cell(1, "Index"), app.Cell(1, "Address"), app.Cell(1, "Passin"), app.Cell(1, "Account"), app.Cell(1, "Password") });
+            Assert.Equal("Pump", app.Cell(0, "Account"));
+            Assert.Equal(3, app.UI(() => app.Form.step2DataGridView.Rows.Count));
 
-            Type(app, 1, "127.0.0.300");
+            Type(app, 0, "127.0.0.300");
             Assert.Equal("#27064", app.Answer());
-            Assert.Equal(Color.LightPink, app.UI(() => app.Form.step2DataGridView.Rows[1].Cells["Address"].Style.BackColor));
-            Type(app, 1, "");
+            Assert.Equal(Color.LightPink, app.UI(() => app.Form.step2DataGridView.Rows[0].Cells["Address"].Style.BackColor));
+            Type(app, 0, "");
             Assert.Equal("#26678", app.Answer());
-            Type(app, 1, Modules.Tank);
+            Type(app, 0, Modules.Tank);
             Assert.Equal("#27252", app.Answer());
             Assert.Null(Application.OpenForms.OfType<InputPasswordForm>().FirstOrDefault(f => f.Visible));
         }
@@ -139,12 +137,7 @@ public class TargetListTests
             Assert.Equal(Modules.PumpPassword, Security.DecryptPwd(first.GetAttribute("Password")));
 
             app.UI(() => app.Form.step2DataGridView.Rows.Clear());
-            app.Form.BeginInvoke(new Action(() => app.Call("loadSetting_AllListViewData", list)));
-            // Mono's grid raises CellValueChanged for the first loaded row, whose check asks a
-            // password; the loaded one stays when the prompt is cancelled.
-            InputPasswordForm prompt = app.Dialog<InputPasswordForm>();
-            prompt.Invoke(new Action(() => prompt.DialogResult = DialogResult.Cancel));
-            app.WaitIdle();
+            Assert.True((bool)app.Call("loadSetting_AllListViewData", list));
             app.Call("updateStep2DataGridView");
             app.Finish();
             Assert.Equal(new[] { Modules.Pump, Modules.PumpPassword, "Pump", "A1.02 B00" }, new[] { app.Cell(0, "Address"), app.Cell(0, "Passin"), app.Cell(0, "Account"), app.Cell(0, "Password") });
@@ -156,12 +149,25 @@ public class TargetListTests
     }
 
     [Fact]
-    public void DoubleClickOnATarget_ChecksItsAddressBeforeOpeningItsPage()
+    public void DoubleClickOnATarget_OpensItsPage_AndChecksItsAddressFirst()
     {
         using (new Modules())
         using (var app = new AppRun())
         {
             app.AddFound(Modules.Pump, Modules.PumpPassword);
+            // Mono starts "http://IP" as a program path from the working folder and never asks a
+            // browser (see README); a script there stands in for the browser.
+            string browser = Path.Combine(app.Folder, "http:", Modules.Pump);
+            Directory.CreateDirectory(Path.GetDirectoryName(browser));
+            File.WriteAllText(browser, "#!/bin/sh\ntouch opened\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
+            app.Form.BeginInvoke(new Action(() =>
+            {
+                app.Form.step2DataGridView.CurrentCell = app.Form.step2DataGridView.Rows[0].Cells["Address"];
+                app.Call("step2DataGridView_DoubleClick", app.Form.step2DataGridView, EventArgs.Empty);
+            }));
+            AppRun.Wait(() => File.Exists(Path.Combine(app.Folder, "opened")) ? "" : null, 10);
+
             app.Form.BeginInvoke(new Action(() =>
             {
                 app.Form.step2DataGridView.CurrentCell = app.Form.step2DataGridView.Rows[0].Cells["Address"];
