@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -59,12 +60,18 @@ sealed class AppRun : IDisposable
     }
 
     /// <summary>Waits until no scan, worker or monitor thread of the form runs and the window
-    /// is unlocked again.</summary>
+    /// is unlocked again. A thread clears its field before its last steps (the scan thread
+    /// unlocks the window once more), so a thread seen once is waited for until it has ended.</summary>
     public void WaitIdle(int seconds = 120)
     {
         UI(() => { });
-        Wait(() => new[] { "scan_UpdDevice", "monitor_ACTION_thread", "monitor_set_thread" }.All(n => Get<Thread>(n) == null)
-            && UI(() => Get<Button>("BtnScanDevice").Enabled) ? "" : null, seconds);
+        var seen = new List<Thread>();
+        Wait(() =>
+        {
+            Thread[] running = new[] { "scan_UpdDevice", "monitor_ACTION_thread", "monitor_set_thread" }.Select(Get<Thread>).Where(t => t != null).ToArray();
+            seen.AddRange(running);
+            return running.Length == 0 && seen.All(t => !t.IsAlive) && UI(() => Get<Button>("BtnScanDevice").Enabled) ? "" : null;
+        }, seconds);
     }
 
     public T Get<T>(string field) { return (T)Form.GetType().GetField(field, Any).GetValue(Form); }
@@ -143,13 +150,19 @@ sealed class AppRun : IDisposable
         return UI(() => Convert.ToString(Form.step2DataGridView.Rows[row].Cells[column].Value));
     }
 
+    /// <summary>Ends the program if the test has not; a program that does not end fails the
+    /// test that started it, rather than leaving its forms to the next test.</summary>
     public void Dispose()
     {
-        if (ui.IsAlive)
+        try
         {
-            try { Stop(); } catch (Exception) { }
+            if (ui.IsAlive)
+                Stop();
         }
-        Directory.SetCurrentDirectory(Path.GetTempPath());
-        try { Directory.Delete(Folder, true); } catch (IOException) { }
+        finally
+        {
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
     }
 }
