@@ -73,7 +73,7 @@ class Module:
         return xml('WISE', groups, **attrs)
 
     def upload_named(self, local_name):
-        for name, (local, content) in self.uploads.items():
+        for name, (local, content) in reversed(list(self.uploads.items())):
             if local == local_name:
                 return name, content
         return None, None
