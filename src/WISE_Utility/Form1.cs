@@ -711,6 +711,15 @@ namespace WISE_Utility
             {
                 if (e.ColumnIndex != -1 && step2DataGridView.Columns[e.ColumnIndex].Name == "Address")
                 {
+                    // Mono commits an edit while it is still moving the current cell: Enter moves
+                    // it down to the new row, which the check's lock drops. The check runs once
+                    // the move is over, after CancelEdit has ended Mono's editing of that new row
+                    // (as in UserAddedRow).
+                    if (step2DataGridView.IsCurrentCellInEditMode)
+                    {
+                        this.BeginInvoke(new Action(() => { step2DataGridView.CancelEdit(); step2DataGridView_CellValueChanged(sender, e); }));
+                        return;
+                    }
                     // double check: value is invalid (empty, ipv4, duplicate)
                     if (step2DataGridView.Rows[e.RowIndex].Cells["Address"].Value == null ||
                         step2DataGridView.Rows[e.RowIndex].Cells["Address"].Value.ToString() == "")
@@ -905,15 +914,23 @@ namespace WISE_Utility
 
         /// <summary>
         /// Called by workers through the form reference, and marshals itself to the UI thread. A
-        /// bad row index or column name is ignored.
+        /// bad row index or column name is ignored. A write from a worker pumps no messages on the
+        /// UI thread, as DoEvents on the worker's own thread pumped none: under Mono, DoEvents
+        /// there can take the message that closing the window posts to end Application.Run.
         /// </summary>
         public void step2DataGridViewUpdateRowsColor(int rowIndex, string column, Color text_color, bool showToolTipText)
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new UpdateRowsColorDelegate(step2DataGridViewUpdateRowsColor), new object[] { rowIndex, column, text_color, showToolTipText });
+                this.Invoke(new UpdateRowsColorDelegate(setStep2RowsColor), new object[] { rowIndex, column, text_color, showToolTipText });
                 return;
             }
+            setStep2RowsColor(rowIndex, column, text_color, showToolTipText);
+            Application.DoEvents();
+        }
+
+        private void setStep2RowsColor(int rowIndex, string column, Color text_color, bool showToolTipText)
+        {
             column = gridColumn(column);
             try
             {
@@ -922,8 +939,6 @@ namespace WISE_Utility
             catch
             {
             }
-
-            Application.DoEvents();
         }
 
 
@@ -934,9 +949,15 @@ namespace WISE_Utility
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new UpdateRowsValueDelegate(step2DataGridViewUpdateRowsValue), new object[] { rowIndex, column, text, text_color, showToolTipText });
+                this.Invoke(new UpdateRowsValueDelegate(setStep2RowsValue), new object[] { rowIndex, column, text, text_color, showToolTipText });
                 return;
             }
+            setStep2RowsValue(rowIndex, column, text, text_color, showToolTipText);
+            Application.DoEvents();
+        }
+
+        private void setStep2RowsValue(int rowIndex, string column, string text, Color text_color, bool showToolTipText)
+        {
             column = gridColumn(column);
             try
             {
@@ -952,8 +973,6 @@ namespace WISE_Utility
             catch
             {
             }
-
-            Application.DoEvents();
         }
 
 

@@ -283,7 +283,7 @@ public class ActionTests
     }
 
     [Fact]
-    public void Closing_WhileWorkRuns_AsksFirst_AndWritesTheSetting()
+    public void Closing_WhileWorkRuns_AsksFirst_WritesTheSetting_AndOKEndsTheProgram()
     {
         using (new Modules())
         using (var app = WithTargets(Modules.Pump, Modules.PumpPassword))
@@ -295,6 +295,14 @@ public class ActionTests
             Assert.True(File.Exists(Path.Combine(app.Folder, "Setting.xml")));
             app.Finish();
             Assert.Equal("A2.00 B00", app.Cell(0, "Password"));
+
+            // OK while the worker waits between polls: aborted, it still writes its row as the
+            // window closes.
+            UpdateFirmware(app, "WISE-FW A3.00 B00\n");
+            AppRun.Wait(() => app.Cell(0, "Detail") == "Updating, please wait..." ? "" : null);
+            app.Form.BeginInvoke(new Action(app.Form.Close));
+            Assert.Equal("A process is still running. Do you want to stop it?", app.Answer());
+            app.Ended();
         }
     }
 }

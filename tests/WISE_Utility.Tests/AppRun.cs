@@ -45,6 +45,11 @@ sealed class AppRun : IDisposable
             other.Invoke(new Action(() => other.DialogResult = DialogResult.Cancel));
         WaitIdle();
         Form.BeginInvoke(new Action(Form.Close));
+        Ended();
+    }
+
+    public void Ended()
+    {
         Assert.True(ui.Join(10000), "the program did not end");
     }
 
@@ -156,8 +161,10 @@ sealed class AppRun : IDisposable
     {
         try
         {
-            if (ui.IsAlive)
+            if (ui.IsAlive && Form.IsHandleCreated)
                 Stop();
+            else
+                Ended();
         }
         finally
         {

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -60,17 +61,18 @@ public class TargetListTests
         }
     }
 
-    /// <summary>Types an address into a target row's address cell as a user does.</summary>
-    static void Type(AppRun app, int row, string ip)
+    /// <summary>Types an address into a target row's address cell and confirms it with Enter,
+    /// as a user does; EndInvoke on the result gives what the key raised.</summary>
+    static IAsyncResult Type(AppRun app, int row, string ip)
     {
-        app.Form.BeginInvoke(new Action(() =>
+        return app.Form.BeginInvoke(new Action(() =>
         {
             DataGridView grid = app.Form.step2DataGridView;
             grid.CurrentCell = grid.Rows[row].Cells["Address"];
             grid.BeginEdit(true);
             grid.EditingControl.Text = ip;
             grid.NotifyCurrentCellDirty(true);
-            grid.EndEdit();
+            typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Enter });
         }));
     }
 
@@ -88,14 +90,23 @@ public class TargetListTests
             Assert.Equal("Pump", app.Cell(0, "Account"));
             Assert.Equal(3, app.UI(() => app.Form.step2DataGridView.Rows.Count));
 
-            Type(app, 0, "127.0.0.300");
+            Type(app, 1, "127.0.0.300");
             Assert.Equal("#27064", app.Answer());
-            Assert.Equal(Color.LightPink, app.UI(() => app.Form.step2DataGridView.Rows[0].Cells["Address"].Style.BackColor));
-            Type(app, 0, "");
+            Assert.Equal(Color.LightPink, app.UI(() => app.Form.step2DataGridView.Rows[1].Cells["Address"].Style.BackColor));
+            Type(app, 1, "");
             Assert.Equal("#26678", app.Answer());
-            Type(app, 0, Modules.Tank);
+            Type(app, 1, Modules.Pump);
             Assert.Equal("#27252", app.Answer());
             Assert.Null(Application.OpenForms.OfType<InputPasswordForm>().FirstOrDefault(f => f.Visible));
+
+            // The last target's address corrected with Enter: the check locks the grid once
+            // Mono has moved the current cell down to the new row.
+            IAsyncResult typing = Type(app, 1, Modules.Spare);
+            app.EnterPassword(Modules.SparePassword);
+            app.WaitIdle();
+            app.Form.EndInvoke(typing);
+            Assert.Equal(new[] { Modules.Spare, Modules.SparePassword, "A1.00 B00" }, new[] { app.Cell(1, "Address"), app.Cell(1, "Passin"), app.Cell(1, "Password") });
+            Assert.Equal(3, app.UI(() => app.Form.step2DataGridView.Rows.Count));
         }
     }
 
