@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using WISE_Utility;
@@ -34,7 +35,7 @@ public class StartTests
     }
 
     [Fact]
-    public void About_OpensWithTheProgramsTitleAndCloses()
+    public void About_OpensWithTheProgramsTitleAndVersionAndCloses()
     {
         using (var app = new AppRun())
         {
@@ -43,6 +44,7 @@ public class StartTests
             AboutForm about = app.Dialog<AboutForm>();
             Assert.Equal("About", about.Text);
             Assert.Contains(about.Controls.OfType<Label>(), label => label.Text == "WISE Utility");
+            Assert.Contains(about.Controls.OfType<Label>(), label => Regex.IsMatch(label.Text, @"^Version \d+(\.\d+)+$"));
             about.Invoke(new Action(about.Close));
             AppRun.Wait(() => about.Visible ? null : "");
         }
