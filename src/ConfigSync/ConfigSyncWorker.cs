@@ -151,7 +151,7 @@ internal class ConfigSyncWorker : LicenseActivator
 		{
 			VerifyRegistration();
 		}
-		MainForm.step2DataGridViewUpdateRowsValue(RowIndex, "extCert", "Failed", Color.Black, flag: false);
+		MainForm.step2DataGridViewUpdateRowsValue(RowIndex, "extCert", FormatPercent(6, p), Color.Black, flag: false);
 		StopHeartbeat();
 		SingleInstanceMutex.ReleaseMutex();
 	}
@@ -416,9 +416,10 @@ internal class ConfigSyncWorker : LicenseActivator
 				xmlElement.SetAttribute("iots", importIotStarter.ToString());
 			}
 		}
-		if (MainForm.ImportForm.item_certificates)
+		if (MainForm.ImportForm.item_certificates && uploadedCertFile != null)
 		{
-			// Sends the name of the certificate file uploaded during DecompressPackage.
+			// Sends the name of the certificate file uploaded during DecompressPackage, when one
+			// was uploaded.
 			xmlElement.SetAttribute("cert", uploadedCertFile.ToString());
 		}
 		xmlDocument.AppendChild(xmlElement);

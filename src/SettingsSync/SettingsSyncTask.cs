@@ -524,9 +524,8 @@ namespace SettingsSync
                 }
             }
 
-            // This relies on Step2ConvertImportData having stored _certFileName whenever
-            // certificates are selected.
-            if (MainForm.ImportForm.item_certificates)
+            // _certFileName stays null when Step2ConvertImportData uploaded no certificate.
+            if (MainForm.ImportForm.item_certificates && this._certFileName != null)
             {
                 xele.SetAttribute(App.Resources.StringDecoder.DecryptString(14736), this._certFileName.ToString());
             }

@@ -28,9 +28,10 @@ namespace WorkflowSteps
                 string udp_ok = ReadUdpStatus();
                 string tcp_ok = ReadTcpStatus();
 
-                // An "OK" result is painted red and any warning text black, in both rows.
-                MainForm.step2DataGridViewUpdateRowsValue(RowIndex, "UDP", udp_ok, udp_ok.Equals("OK") ? Color.Red : Color.Black, true);
-                MainForm.step2DataGridViewUpdateRowsValue(RowIndex, "TCP", tcp_ok, tcp_ok.Equals("OK") ? Color.Red : Color.Black, true);
+                // An "OK" result is painted black and any warning text red, like the failures
+                // below, in both rows.
+                MainForm.step2DataGridViewUpdateRowsValue(RowIndex, "UDP", udp_ok, udp_ok.Equals("OK") ? Color.Black : Color.Red, true);
+                MainForm.step2DataGridViewUpdateRowsValue(RowIndex, "TCP", tcp_ok, tcp_ok.Equals("OK") ? Color.Black : Color.Red, true);
             }
             catch (Exception ex)
             {
@@ -55,10 +56,10 @@ namespace WorkflowSteps
             // With no resolver set, external entities and DTDs in the reply are not fetched.
             doc.XmlResolver = null;
             doc.LoadXml(soap_res);
-            // This path uses the soap prefix without a namespace manager, so SelectSingleNode
-            // throws an XPathException, which is outside the try and reaches the catch in
-            // ResetState as WRITE_FAIL.
-            XmlNode IPConfigurationInfo = doc.SelectSingleNode("/soap:Envelope/soap:Body/ReadIPConfigurationResponse/IPConfigurationInfo");
+            // The soap prefix of the path names the namespace of the reply's envelope.
+            XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+            ns.AddNamespace("soap", doc.DocumentElement.NamespaceURI);
+            XmlNode IPConfigurationInfo = doc.SelectSingleNode("/soap:Envelope/soap:Body/ReadIPConfigurationResponse/IPConfigurationInfo", ns);
             try
             {
                 string value = IPConfigurationInfo.Attributes["configupdatewarning"].Value;
@@ -85,7 +86,9 @@ namespace WorkflowSteps
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml(soap_res);
-            XmlNode ReadSettingsResult = doc.SelectSingleNode("/soap:Envelope/soap:Body/TCPSettingsServiceResponse/ReadSettingsResult");
+            XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+            ns.AddNamespace("soap", doc.DocumentElement.NamespaceURI);
+            XmlNode ReadSettingsResult = doc.SelectSingleNode("/soap:Envelope/soap:Body/TCPSettingsServiceResponse/ReadSettingsResult", ns);
             try
             {
                 string value = ReadSettingsResult.Attributes["configupdatewarning"].Value;
