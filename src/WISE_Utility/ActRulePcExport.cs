@@ -387,10 +387,9 @@ namespace WISE_Utility
 
 
             }
-            // Sends the certificate file name whenever the certificate option is ticked.
-            // item_certFilename is still null if no listed item triggered an upload, so the
-            // ToString call here would throw.
-            if (MAIN_F.ImportForm.item_certificates)
+            // Sends the certificate file name when the certificate option is ticked and a listed
+            // item triggered its upload; item_certFilename is still null otherwise.
+            if (MAIN_F.ImportForm.item_certificates && item_certFilename != null)
                 NewElement_ALARM.SetAttribute("certificates", item_certFilename.ToString());
 
 

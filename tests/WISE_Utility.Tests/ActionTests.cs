@@ -163,7 +163,7 @@ public class ActionTests
     }
 
     [Fact]
-    public void RuleImportFromPC_RefusesNoFileNoGroupAWrongFilePasswordAndAMissingCertificate()
+    public void RuleImportFromPC_RefusesNoFileNoGroupAWrongFilePasswordAndAMissingCertificate_AndLeavesOutAnUnaskedOne()
     {
         using (new Modules())
         using (var app = WithTargets(Modules.Pump, Modules.PumpPassword))
@@ -185,6 +185,19 @@ public class ActionTests
             ChooseGroups(app, 4);
             app.Finish();
             Assert.Equal("1. Please select the certificate file to update", app.Cell(0, "Detail"));
+
+            // A certificate file chosen with the name group only, which needs none.
+            StartRuleItem(app, 2);
+            ImportForm import = app.Dialog<ImportForm>();
+            import.Invoke(new Action(() =>
+            {
+                ((CheckBox)typeof(ImportForm).GetField("certificatesCheckBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(import)).Checked = true;
+                import.cert_fullPath = SaveRulesOf(app, Modules.Pump);
+                import.cert_fileName = "certificates.zip";
+            }));
+            ChooseGroups(app, 1);
+            app.Finish();
+            Assert.Equal("Setting list deployed", app.Cell(0, "Detail"));
         }
     }
 
