@@ -119,12 +119,14 @@ namespace lib
                         Thread.Sleep(200);
 
                         // Each idle 200 ms pass with state not 1 adds one; after four such passes
-                        // (about 800 ms with no new modules) the loop gives up. Passes where state
-                        // is 1 add nothing.
+                        // (about 800 ms with no new modules) the loop gives up. A pass where state
+                        // is 1 ends the loop, as every module found has been fetched.
                         if (USearch_GetState() != 1)// 0 is updating,1 is had done.
                         {
                             iOldbarId++;
                         }
+                        else
+                            break;
                         if (iOldbarId > 3)
                             break;
                     }

@@ -3,7 +3,8 @@ using System.Diagnostics;
 using System.IO;
 
 /// <summary>
-/// Runs the module stand-in (stubs/wise-device) with its own modules.json, fresh for each test.
+/// Runs the module stand-in (stubs/wise-device) with its own modules.json, or the config file
+/// given, fresh for each test.
 /// </summary>
 sealed class Modules : IDisposable
 {
@@ -12,9 +13,9 @@ sealed class Modules : IDisposable
     public static readonly string Root = FindRoot();
     readonly Process process;
 
-    public Modules()
+    public Modules(string config = "")
     {
-        process = Process.Start(new ProcessStartInfo("python3", Path.Combine(Root, "stubs", "wise-device", "wise_device.py"))
+        process = Process.Start(new ProcessStartInfo("python3", Path.Combine(Root, "stubs", "wise-device", "wise_device.py") + " " + config)
         {
             UseShellExecute = false,
             RedirectStandardOutput = true,

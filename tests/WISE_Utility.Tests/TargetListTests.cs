@@ -30,6 +30,18 @@ public class TargetListTests
                     "127.0.0.4 WISE-2820-Spare 00:d0:c9:aa:00:04" }, rows);
                 Assert.False(app.UI(() => app.Control<Label>("step1ErrorLabel").Visible));
             }
+
+            // Twenty modules take longer to fetch than the search lasts.
+            string config = Path.Combine(app.Folder, "many.json");
+            File.WriteAllText(config, "{\"modules\": [" + string.Join(",", Enumerable.Range(10, 20).Select(i =>
+                "{\"ip\": \"127.0.0." + i + "\", \"name\": \"WISE-2810\", \"alias\": \"WISE-2810-" + i + "\", \"mac\": \"00:D0:C9:AA:01:" + i +
+                "\", \"mask\": \"255.0.0.0\", \"gateway\": \"127.0.0.1\", \"dhcp\": 0, \"password\": \"pw\", \"series\": \"WISE\", \"version\": \"A1.00 B00\"}")) + "]}");
+            using (new Modules(config))
+            {
+                app.Call("BtnScanDevice_Click", null, EventArgs.Empty);
+                app.WaitIdle(30);
+                Assert.Equal(20, app.UI(() => app.Form.step1DataGridView.Rows.Count));
+            }
         }
     }
 
