@@ -2084,8 +2084,14 @@ namespace WISE_Utility
             ArrayList ip_keys = new ArrayList(IP_Table.Keys);
             ArrayList ip_values = new ArrayList(IP_Table.Values);
             ArrayList pw_values = new ArrayList(PW_Table.Values);
-            // The source address must be one of the listed targets. IndexOf returns -1 otherwise.
+            // The source address must be one of the listed targets. IndexOf returns -1 otherwise,
+            // and the source is asked for again.
             int source_index = ip_values.IndexOf(tB_SourceIP.Text);
+            if (source_index == -1)
+            {
+                MessageBox.Show(LanResource.Locale.GetString(StringDecoder.DecryptString(31164)), LanResource.Locale.GetString(StringDecoder.DecryptString(31216)));
+                return;
+            }
 
             // With a single listed device, that device is the source and there is no target to
             // copy to.
@@ -2106,6 +2112,10 @@ namespace WISE_Utility
                 RU_index = Convert.ToInt16(ip_keys[source_index]);
                 ruleExportTask = new ActGetRule(null, this, RU_index, Convert.ToString(ip_values[source_index]), Convert.ToString(pw_values[source_index]));
                 export_rule();
+                if (remote_RuleFile == null)
+                {
+                    return;
+                }
                 // The source's certificates, when it had any, go with its rules.
                 this.ImportForm.cert_fileName = "Certificates_" + remote_RuleFile + ".zip";
                 this.ImportForm.cert_fullPath = Directory.GetCurrentDirectory() + @"\temp\" + this.ImportForm.cert_fileName;

@@ -210,14 +210,27 @@ public class ActionTests
             StartRuleItem(app, 3);
             app.Answer();
 
-            app.Click("btn_SelectIP_Click");
-            SelectIPForm select = app.Dialog<SelectIPForm>();
-            select.Invoke(new Action(() =>
+            Action<string> selectSource = ip =>
             {
-                select.Controls.OfType<ListBox>().Single().SelectedItem = Modules.Tank;
-                select.Controls.OfType<Button>().Single().PerformClick();
-            }));
-            Assert.Equal(Modules.Tank, app.UI(() => app.Control<TextBox>("tB_SourceIP").Text));
+                app.Click("btn_SelectIP_Click");
+                SelectIPForm select = app.Dialog<SelectIPForm>();
+                select.Invoke(new Action(() =>
+                {
+                    select.Controls.OfType<ListBox>().Single().SelectedItem = ip;
+                    select.Controls.OfType<Button>().Single().PerformClick();
+                }));
+                Assert.Equal(ip, app.UI(() => app.Control<TextBox>("tB_SourceIP").Text));
+            };
+
+            // A source without rules gives nothing to copy.
+            selectSource(Modules.Spare);
+            StartRuleItem(app, 3);
+            ChooseGroups(app, 0);
+            app.WaitIdle();
+            Assert.Equal("[Failed] Please check the file format of the setting list backup.", app.Cell(2, "Detail"));
+            Assert.Equal("", app.Cell(0, "Message"));
+
+            selectSource(Modules.Tank);
 
             StartRuleItem(app, 3);
             ChooseGroups(app, 0);
@@ -230,6 +243,12 @@ public class ActionTests
             Assert.Equal(new[] { "Tank", "Tank", "Tank" }, new[] { app.Cell(0, "Account"), app.Cell(1, "Account"), app.Cell(2, "Account") });
             using (var client = new WebClient())
                 Assert.NotEmpty(client.DownloadData("http://" + Modules.Spare + "/file/certificates?fileName=check.zip"));
+
+            // The source's row removed: the source is asked for again, as when none is chosen.
+            app.Call("step2DataGridView_CellContentClick", app.Form.step2DataGridView, new DataGridViewCellEventArgs(0, 1));
+            StartRuleItem(app, 3);
+            Assert.Equal("", app.Answer());
+            app.WaitIdle(5);
         }
     }
 
