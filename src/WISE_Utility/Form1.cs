@@ -1294,7 +1294,7 @@ namespace WISE_Utility
             {
                 foreach (DataGridViewRow step2row in step2DataGridView.Rows)
                 {
-                    if (step1row.Cells["cl1_step1_ip"].Value.ToString() == step2row.Cells["Address"].Value.ToString())
+                    if (step1row.Cells["cl1_step1_ip"].Value.ToString() == Convert.ToString(step2row.Cells["Address"].Value))
                     {
                         step1DataGridView.Rows[step1row.Index].DefaultCellStyle.BackColor = Color.LightPink;
                         break;

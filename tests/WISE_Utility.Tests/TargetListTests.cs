@@ -168,6 +168,14 @@ public class TargetListTests
 
             File.WriteAllText(list, "<Other />");
             Assert.False((bool)app.Call("loadSetting_AllListViewData", list));
+
+            // A loaded illegal address is refused, then the found modules are marked again as
+            // the import does, with the grid's new row there.
+            File.WriteAllText(list, "<Bannedip_Setting><Bannedip_Row Address=\"127.0.0.300\" Password=\"\" /></Bannedip_Setting>");
+            Assert.True((bool)app.Call("loadSetting_AllListViewData", list));
+            IAsyncResult import = app.Form.BeginInvoke(new Action(() => { app.Call("updateStep2DataGridView"); app.Call("change_bg_color"); }));
+            Assert.Equal("#28664", app.Answer());
+            app.Form.EndInvoke(import);
         }
     }
 
