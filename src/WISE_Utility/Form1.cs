@@ -1026,8 +1026,10 @@ namespace WISE_Utility
 
             // The values follow the column order Stauts, Index, Address, Account, Password,
             // Passin, Message, Detail. The entered password goes into Passin and Password stays
-            // empty.
+            // empty. RowsAdded is detached so that it does not refill the row with defaults.
+            step2DataGridView.RowsAdded -= step2DataGridView_RowsAdded;
             this.step2DataGridView.Rows.Add(LanResource.Locale.GetString(LanResource.AP.C3_Mod), (step2DataGridView.Rows.Count + 1), wisePort, "admin", "", this.InputPasswordForm.password, "", "");
+            step2DataGridView.RowsAdded += step2DataGridView_RowsAdded;
 
             // enable_control(false) has just turned off AllowUserToAddRows, which removes the
             // grid's trailing new row. So Rows.Count - 1 is the row added above, and the worker
