@@ -1948,7 +1948,7 @@ namespace WISE_Utility
                 {
                     zip.Password = UI_Compress_Password;
                     zip.AddDirectory(temp_dir);
-                    zip.Save(Web_zip_sapth);
+                    zip.Save(Web_fullpath);
                 }
 
 
