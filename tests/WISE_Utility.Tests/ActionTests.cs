@@ -62,6 +62,19 @@ public class ActionTests
         app.Set("Flash_RuleFile", Path.GetFileName(file));
     }
 
+    /// <summary>Chooses the rule copy's source with the select button's dialog.</summary>
+    static void SelectSource(AppRun app, string ip)
+    {
+        app.Click("btn_SelectIP_Click");
+        SelectIPForm select = app.Dialog<SelectIPForm>();
+        select.Invoke(new Action(() =>
+        {
+            select.Controls.OfType<ListBox>().Single().SelectedItem = ip;
+            select.Controls.OfType<Button>().Single().PerformClick();
+        }));
+        Assert.Equal(ip, app.UI(() => app.Control<TextBox>("tB_SourceIP").Text));
+    }
+
     static void ReadNames(AppRun app)
     {
         app.Call("updateStep2DataGridView");
@@ -210,28 +223,15 @@ public class ActionTests
             StartRuleItem(app, 3);
             app.Answer();
 
-            Action<string> selectSource = ip =>
-            {
-                app.Click("btn_SelectIP_Click");
-                SelectIPForm select = app.Dialog<SelectIPForm>();
-                select.Invoke(new Action(() =>
-                {
-                    select.Controls.OfType<ListBox>().Single().SelectedItem = ip;
-                    select.Controls.OfType<Button>().Single().PerformClick();
-                }));
-                Assert.Equal(ip, app.UI(() => app.Control<TextBox>("tB_SourceIP").Text));
-            };
-
             // A source without rules gives nothing to copy.
-            selectSource(Modules.Spare);
+            SelectSource(app, Modules.Spare);
             StartRuleItem(app, 3);
             ChooseGroups(app, 0);
             app.WaitIdle();
             Assert.Equal("[Failed] Please check the file format of the setting list backup.", app.Cell(2, "Detail"));
             Assert.Equal("", app.Cell(0, "Message"));
 
-            selectSource(Modules.Tank);
-
+            SelectSource(app, Modules.Tank);
             StartRuleItem(app, 3);
             ChooseGroups(app, 0);
             app.Finish();
