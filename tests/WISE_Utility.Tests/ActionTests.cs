@@ -200,12 +200,13 @@ public class ActionTests
             Assert.Equal("1. Please select the certificate file to update", app.Cell(0, "Detail"));
 
             // A certificate file chosen with the name group only, which needs none.
+            string certificates = SaveRulesOf(app, Modules.Pump);
             StartRuleItem(app, 2);
             ImportForm import = app.Dialog<ImportForm>();
             import.Invoke(new Action(() =>
             {
                 ((CheckBox)typeof(ImportForm).GetField("certificatesCheckBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(import)).Checked = true;
-                import.cert_fullPath = SaveRulesOf(app, Modules.Pump);
+                import.cert_fullPath = certificates;
                 import.cert_fileName = "certificates.zip";
             }));
             ChooseGroups(app, 1);
