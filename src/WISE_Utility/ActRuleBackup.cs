@@ -175,7 +175,7 @@ namespace WISE_Utility
         {
             String now_time = DateTime.Now.ToString("yyyyMMddHHmmss");
             String filename = "Settings_" + IP + "_" + now_time + ".dat";
-            String seettings_path = save_path + "\\" + filename;
+            String settings_path = save_path + "\\" + filename;
             String zipFilename = "Certificates_" + IP + "_" + now_time + ".zip";
             String certificates_path = save_path + "\\" + zipFilename;
 
@@ -183,7 +183,7 @@ namespace WISE_Utility
             {
                 // Written before the download, so a failed certificate fetch leaves a settings
                 // file that the catch below removes.
-                Org_Rule.Save(seettings_path);
+                Org_Rule.Save(settings_path);
                 if (isBackupCertFile)
                 {
                     using (System.Net.WebClient web_Client = new System.Net.WebClient())
@@ -201,9 +201,9 @@ namespace WISE_Utility
                 // Cleanup errors are swallowed so the method still returns false.
                 try
                 {
-                    if (System.IO.File.Exists(seettings_path))
+                    if (System.IO.File.Exists(settings_path))
                     {
-                        System.IO.File.Delete(seettings_path);
+                        System.IO.File.Delete(settings_path);
                     }
                                         
                     if (System.IO.File.Exists(certificates_path))

@@ -360,40 +360,40 @@ namespace WISE_Utility
         private Boolean Import_Rule_Step2()
         {
             XmlDocument post_Import_CMD = new XmlDocument();
-            XmlElement NewElement_ALARM = post_Import_CMD.CreateElement("RULE_IMPORT_ITEMS");
-            NewElement_ALARM.SetAttribute("key", Login_PID);
+            XmlElement NewElement_ITEMS = post_Import_CMD.CreateElement("RULE_IMPORT_ITEMS");
+            NewElement_ITEMS.SetAttribute("key", Login_PID);
             // When select all is chosen, the individual group attributes are left out entirely.
             if (item_selectAll == 1)
-                NewElement_ALARM.SetAttribute("all", "1");
+                NewElement_ITEMS.SetAttribute("all", "1");
             else
             {
-                NewElement_ALARM.SetAttribute("all", "0");
+                NewElement_ITEMS.SetAttribute("all", "0");
                 if (item_name != -1)
-                    NewElement_ALARM.SetAttribute("name", item_name.ToString());
+                    NewElement_ITEMS.SetAttribute("name", item_name.ToString());
                 if (item_network != -1)
-                    NewElement_ALARM.SetAttribute("network", item_network.ToString());
+                    NewElement_ITEMS.SetAttribute("network", item_network.ToString());
                 if (item_account != -1)
-                    NewElement_ALARM.SetAttribute("account", item_account.ToString());
+                    NewElement_ITEMS.SetAttribute("account", item_account.ToString());
                 if (item_server != -1)
-                    NewElement_ALARM.SetAttribute("server", item_server.ToString());
+                    NewElement_ITEMS.SetAttribute("server", item_server.ToString());
                 if (item_snmp != -1)
-                    NewElement_ALARM.SetAttribute("snmp", item_snmp.ToString());
+                    NewElement_ITEMS.SetAttribute("snmp", item_snmp.ToString());
                 if (item_vpn != -1)
-                    NewElement_ALARM.SetAttribute("vpn", item_vpn.ToString());
+                    NewElement_ITEMS.SetAttribute("vpn", item_vpn.ToString());
                 if (item_ddns != -1)
-                    NewElement_ALARM.SetAttribute("ddns", item_ddns.ToString());
+                    NewElement_ITEMS.SetAttribute("ddns", item_ddns.ToString());
                 if (item_iotstar != -1)
-                    NewElement_ALARM.SetAttribute("iotstar", item_iotstar.ToString());
+                    NewElement_ITEMS.SetAttribute("iotstar", item_iotstar.ToString());
 
 
             }
             // Sends the certificate file name when the certificate option is ticked and a listed
             // item triggered its upload; item_certFilename is still null otherwise.
             if (MAIN_F.ImportForm.item_certificates && item_certFilename != null)
-                NewElement_ALARM.SetAttribute("certificates", item_certFilename.ToString());
+                NewElement_ITEMS.SetAttribute("certificates", item_certFilename);
 
 
-            post_Import_CMD.AppendChild(NewElement_ALARM);
+            post_Import_CMD.AppendChild(NewElement_ITEMS);
 
 
             // The command is serialised through XmlWriter so that attribute values are escaped.
@@ -481,8 +481,8 @@ namespace WISE_Utility
                 XmlDocument NetResponse_XmlDoc = new XmlDocument();
                 NetResponse_XmlDoc.LoadXml(NetResponse);
 
-                XmlNode login_node = NetResponse_XmlDoc.SelectSingleNode("WISE");
-                string reply_att = login_node.Attributes["reply"].Value;
+                XmlNode reply_node = NetResponse_XmlDoc.SelectSingleNode("WISE");
+                string reply_att = reply_node.Attributes["reply"].Value;
 
 
                 switch (reply_att)
@@ -523,7 +523,7 @@ namespace WISE_Utility
         /// </summary>
         private Boolean Alive_Check()
         {
-            int Max_try = 0;
+            int Error_Count = 0;
             System.Threading.Thread.Sleep(10000);
             while (true)
             {
@@ -533,14 +533,14 @@ namespace WISE_Utility
                 {
                     // The retry counter grows only on failed connections and is never reset, so
                     // failures count in total across the loop rather than in a row.
-                    if (Max_try > 12)
+                    if (Error_Count > 12)
                     {
                         MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_status", WISE_Utility.LanResource.Locale.GetString("MSG_ERROR_ConnectionError"), System.Drawing.Color.Red, true);
                         return false;
                     }
                     else
                     {
-                        Max_try++;
+                        Error_Count++;
                         System.Threading.Thread.Sleep(5000);
                     }
                 }
@@ -549,8 +549,8 @@ namespace WISE_Utility
                     XmlDocument NetResponse_XmlDoc = new XmlDocument();
                     NetResponse_XmlDoc.LoadXml(NetResponse);
 
-                    XmlNode login_node = NetResponse_XmlDoc.SelectSingleNode("ALIVE");
-                    string reply_att = login_node.Attributes["reply"].Value;
+                    XmlNode reply_node = NetResponse_XmlDoc.SelectSingleNode("ALIVE");
+                    string reply_att = reply_node.Attributes["reply"].Value;
 
                     switch (reply_att)
                     {

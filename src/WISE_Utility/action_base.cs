@@ -86,7 +86,7 @@ namespace WISE_Utility
             try
             {
                 string CMD = "<ALIVE key=\"" + Login_PID + "\"/>";
-                string result = Do_Query(CMD);
+                Do_Query(CMD);
             }
             catch
             {
@@ -281,7 +281,7 @@ namespace WISE_Utility
                 byte[] bypost = Encoding.UTF8.GetBytes(CMD);
                 System.Net.HttpWebRequest webrequestpost = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(URL);
                 webrequestpost.Method = "POST";
-                webrequestpost.ContentLength = (long)bypost.Length;
+                webrequestpost.ContentLength = bypost.Length;
                 // Raises the per-host connection limit so concurrent rows and keep-alive pings can
                 // share a unit.
                 webrequestpost.ServicePoint.ConnectionLimit = 100;
@@ -318,7 +318,7 @@ namespace WISE_Utility
                 // Seconds are converted to the milliseconds that HttpWebRequest.Timeout expects,
                 // so 10 becomes 10000.
                 webrequestpost.Timeout = timeoutSec * 1000;
-                webrequestpost.ContentLength = (long)bypost.Length;
+                webrequestpost.ContentLength = bypost.Length;
                 webrequestpost.ServicePoint.ConnectionLimit = 100;
                 System.IO.Stream reqstream = webrequestpost.GetRequestStream();
                 reqstream.Write(bypost, 0, bypost.Length);
