@@ -16,7 +16,7 @@ namespace lib
         public static extern void USearch_Close();
 
         [System.Runtime.InteropServices.DllImport("USearch.dll", EntryPoint = "USearch_BroadcastStart")]
-        public static extern int USearch_BroadcastStart(string sBoardCastIP, int iSearchPort, string sCommand);
+        public static extern int USearch_BroadcastStart(string sBroadcastIP, int iSearchPort, string sCommand);
 
         [System.Runtime.InteropServices.DllImport("USearch.dll", EntryPoint = "USearch_BroadcastStop")]
         public static extern int USearch_BroadcastStop();
@@ -82,8 +82,8 @@ namespace lib
                 USearch_SetOptions(3000, 0); //timeout(ms)
                 Thread.Sleep(100);
 
-                string sBoardCastIP = "255.255.255.255";
-                if (USearch_BroadcastStart(sBoardCastIP, 57188, "this is WagicBroadcast") < 0)
+                string sBroadcastIP = "255.255.255.255";
+                if (USearch_BroadcastStart(sBroadcastIP, 57188, "this is WagicBroadcast") < 0)
                 {
                     // A failed broadcast resets the flag, so the next scan calls USearch_Init
                     // again before broadcasting.
@@ -94,7 +94,7 @@ namespace lib
                 // we C# code.Wait the search to complete
                 int x = 0;
                 int iFindNumber = 0;
-                int iOldbarId = 0;
+                int iIdleCount = 0;
 
                 // The loop reads the found count and fetches modules one at a time, advancing x
                 // only up to that count; it ends when a module fetch fails or after the idle rule
@@ -123,11 +123,11 @@ namespace lib
                         // is 1 ends the loop, as every module found has been fetched.
                         if (USearch_GetState() != 1)// 0 is updating,1 is had done.
                         {
-                            iOldbarId++;
+                            iIdleCount++;
                         }
                         else
                             break;
-                        if (iOldbarId > 3)
+                        if (iIdleCount > 3)
                             break;
                     }
                 }
@@ -138,7 +138,7 @@ namespace lib
             }
             catch { }
         }
-        private static int Get_Usearch_Node_State(int i)// i is inedex,max value is the value of usearch_getcount
+        private static int Get_Usearch_Node_State(int i)// i is index,max value is the value of usearch_getcount
         {
             int iRet;
             int iDhcp = 0;

@@ -149,9 +149,9 @@ int USearch_BroadcastStop(void)
     return 0;
 }
 
-int USearch_BroadcastStart(const char *sBoardCastIP, int iSearchPort, const char *sCommand)
+int USearch_BroadcastStart(const char *sBroadcastIP, int iSearchPort, const char *sCommand)
 {
-    (void)sBoardCastIP;   /* never broadcast: see send_command */
+    (void)sBroadcastIP;   /* never broadcast: see send_command */
     if (sock < 0)
         return -1;
     USearch_BroadcastStop();
