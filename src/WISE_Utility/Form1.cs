@@ -54,9 +54,9 @@ namespace WISE_Utility
 
         private string fw_name;
         private string fw_fullpath;
-        private string Web_zip_sapth;
+        private string Web_zip_name;
         private string Web_fullpath;
-        private string UI_zip_sapth;
+        private string UI_zip_name;
         private string UI_fullpath;
         /// <summary>
         /// Grid row index of the source device in a device-to-device copy.
@@ -102,14 +102,14 @@ namespace WISE_Utility
         Thread monitor_set_thread;
 
         /////////////////
-        Thread scan_UpdDevice;
+        Thread scan_UdpDevice;
         /////////////////
 
         private IContainer components;
         private MenuStrip menuStrip1;
         private ToolStripMenuItem languageToolStripMenuItem;
         private ToolStripMenuItem english_ToolStripMenuItem;
-        private ToolStripMenuItem traditionalChieses_ToolStripMenuItem;
+        private ToolStripMenuItem traditionalChinese_ToolStripMenuItem;
         private ToolStripMenuItem simplifiedChinese_ToolStripMenuItem;
         private ToolStripMenuItem aboutToolStripMenuItem;
         private Panel step2Panel;
@@ -353,12 +353,12 @@ namespace WISE_Utility
 
                 }
             }
-            if (scan_UpdDevice != null)
+            if (scan_UdpDevice != null)
             {
                 try
                 {
-                    scan_UpdDevice.Abort();
-                    scan_UpdDevice = null;
+                    scan_UdpDevice.Abort();
+                    scan_UdpDevice = null;
                 }
                 catch (Exception)
                 {
@@ -371,7 +371,7 @@ namespace WISE_Utility
         {
             // The prompt appears only while a scan or a monitor thread is recorded. Each of those
             // threads clears its own field when it ends.
-            if (scan_UpdDevice != null || monitor_ACTION_thread != null || monitor_set_thread != null)
+            if (scan_UdpDevice != null || monitor_ACTION_thread != null || monitor_set_thread != null)
             {
                 DialogResult result = MessageBox.Show(LanResource.Locale.GetString(LanResource.AP.Close_Form), LanResource.Locale.GetString(LanResource.AP.Close_Form_Header), MessageBoxButtons.OKCancel);
                 //根据返回值确认是否关闭窗体
@@ -496,7 +496,7 @@ namespace WISE_Utility
             WISE_Utility.LanResource.Locale.change_Locale(WISE_Utility.LanResource.Locale.Language.en_US);
             change_language_listview();
         }
-        private void traditionalChieses_ToolStripMenuItem_Click(object sender, System.EventArgs e)
+        private void traditionalChinese_ToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             WISE_Utility.LanResource.Locale.change_Locale(WISE_Utility.LanResource.Locale.Language.zh_TW);
             change_language_listview();
@@ -529,13 +529,13 @@ namespace WISE_Utility
         private void change_language_listview()
         {
             english_ToolStripMenuItem.Checked = false;
-            traditionalChieses_ToolStripMenuItem.Checked = false;
+            traditionalChinese_ToolStripMenuItem.Checked = false;
             simplifiedChinese_ToolStripMenuItem.Checked = false;
 
             switch (WISE_Utility.LanResource.Locale.Current_Lan)
             {
                 case LanResource.Locale.Language.zh_TW:
-                    traditionalChieses_ToolStripMenuItem.Checked = true;
+                    traditionalChinese_ToolStripMenuItem.Checked = true;
                     break;
                 case LanResource.Locale.Language.zh_SC:
                     simplifiedChinese_ToolStripMenuItem.Checked = true;
@@ -625,10 +625,10 @@ namespace WISE_Utility
 
         private void step2DataGridView_DoubleClick(object sender, EventArgs e)
         {
-            cgeck_ip_data_format(step2DataGridView);
+            check_ip_data_format(step2DataGridView);
         }
 
-        private void cgeck_ip_data_format(DataGridView myDataGridView)
+        private void check_ip_data_format(DataGridView myDataGridView)
         {
             try
             {
@@ -1006,13 +1006,13 @@ namespace WISE_Utility
 
         public void step1RowAddAction(int step1RowIndex)
         {
-            string wisePort = step1DataGridView.Rows[step1RowIndex].Cells["cl1_step1_ip"].Value.ToString(); // ip
+            string wiseIP = step1DataGridView.Rows[step1RowIndex].Cells["cl1_step1_ip"].Value.ToString(); // ip
             // The discovered row is marked pink before the duplicate check and stays pink when the
             // address is already listed.
             step1DataGridView.Rows[step1RowIndex].DefaultCellStyle.BackColor = Color.LightPink;
             foreach (DataGridViewRow row in step2DataGridView.Rows)
             {
-                if (wisePort == row.Cells["Address"].Value.ToString())
+                if (wiseIP == row.Cells["Address"].Value.ToString())
                 {
                     MessageBox.Show(string.Format(StringDecoder.DecryptString(27870),
                         LanResource.Locale.GetString(LanResource.AP.selected_repeat_detail),
@@ -1028,7 +1028,7 @@ namespace WISE_Utility
             // Passin, Message, Detail. The entered password goes into Passin and Password stays
             // empty. RowsAdded is detached so that it does not refill the row with defaults.
             step2DataGridView.RowsAdded -= step2DataGridView_RowsAdded;
-            this.step2DataGridView.Rows.Add(LanResource.Locale.GetString(LanResource.AP.C3_Mod), (step2DataGridView.Rows.Count + 1), wisePort, "admin", "", this.InputPasswordForm.password, "", "");
+            this.step2DataGridView.Rows.Add(LanResource.Locale.GetString(LanResource.AP.C3_Mod), (step2DataGridView.Rows.Count + 1), wiseIP, "admin", "", this.InputPasswordForm.password, "", "");
             step2DataGridView.RowsAdded += step2DataGridView_RowsAdded;
 
             // enable_control(false) has just turned off AllowUserToAddRows, which removes the
@@ -1037,7 +1037,7 @@ namespace WISE_Utility
             set_class = new ActCheckInfo(BlockMutex[0 % mutexCount],
                    this,
                    step2DataGridView.Rows.Count - 1,
-                   wisePort,
+                   wiseIP,
                    ""
                    );
 
@@ -1213,14 +1213,14 @@ namespace WISE_Utility
             step1DataGridView.Refresh();
             step1ErrorLabel.Text = "";
             step1ErrorLabel.Visible = false;
-            scan_UpdDevice = new Thread(new ThreadStart(ScanUpdDevice));
-            scan_UpdDevice.Start();
+            scan_UdpDevice = new Thread(new ThreadStart(ScanUdpDevice));
+            scan_UdpDevice.Start();
         }
 
         /// <summary>
         /// Scan errors are ignored. The grid is still refreshed from whatever UdpHelper holds.
         /// </summary>
-        private void ScanUpdDevice()
+        private void ScanUdpDevice()
         {
             try
             {
@@ -1278,7 +1278,7 @@ namespace WISE_Utility
             }
 
             // Clearing the field tells FormClosing that the scan is over.
-            scan_UpdDevice = null;
+            scan_UdpDevice = null;
             enable_control(true);
         }
 
@@ -1635,7 +1635,7 @@ namespace WISE_Utility
            string_ip,
            string_password,
            Web_fullpath, // File_path
-           Web_zip_sapth      // File_name
+           Web_zip_name      // File_name
            );
                             break;
                         case ACTION.UI_Reset:
@@ -1862,7 +1862,7 @@ namespace WISE_Utility
             {
                 tB_Web1Path.Text = openFileDialog1.FileName;
                 UI_fullpath = openFileDialog1.FileName;
-                UI_zip_sapth = openFileDialog1.SafeFileName;
+                UI_zip_name = openFileDialog1.SafeFileName;
             }
         }
 
@@ -1919,8 +1919,8 @@ namespace WISE_Utility
 
             // Millisecond is 0-999, so the package name is for example webpage_407.zip. Two packs
             // can produce the same name.
-            Web_zip_sapth = @"webpage_" + System.DateTime.Now.Millisecond.ToString() + @".zip";
-            Web_fullpath = Directory.GetCurrentDirectory() + @"\" + Web_zip_sapth;
+            Web_zip_name = @"webpage_" + System.DateTime.Now.Millisecond.ToString() + @".zip";
+            Web_fullpath = Directory.GetCurrentDirectory() + @"\" + Web_zip_name;
             try
             {
                 Directory.CreateDirectory(zip_dir);
@@ -2273,7 +2273,7 @@ namespace WISE_Utility
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.languageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.english_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.traditionalChieses_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.traditionalChinese_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.simplifiedChinese_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menu_releaseToMemoryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -2410,7 +2410,7 @@ namespace WISE_Utility
             // 
             this.languageToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.english_ToolStripMenuItem,
-            this.traditionalChieses_ToolStripMenuItem,
+            this.traditionalChinese_ToolStripMenuItem,
             this.simplifiedChinese_ToolStripMenuItem});
             this.languageToolStripMenuItem.Name = "languageToolStripMenuItem";
             this.languageToolStripMenuItem.Size = new System.Drawing.Size(84, 21);
@@ -2423,12 +2423,12 @@ namespace WISE_Utility
             this.english_ToolStripMenuItem.Text = StringDecoder.DecryptString(31894);
             this.english_ToolStripMenuItem.Click += new System.EventHandler(this.english_ToolStripMenuItem_Click);
             // 
-            // traditionalChieses_ToolStripMenuItem
+            // traditionalChinese_ToolStripMenuItem
             // 
-            this.traditionalChieses_ToolStripMenuItem.Name = "traditionalChieses_ToolStripMenuItem";
-            this.traditionalChieses_ToolStripMenuItem.Size = new System.Drawing.Size(140, 22);
-            this.traditionalChieses_ToolStripMenuItem.Text = StringDecoder.DecryptString(31958);
-            this.traditionalChieses_ToolStripMenuItem.Click += new System.EventHandler(this.traditionalChieses_ToolStripMenuItem_Click);
+            this.traditionalChinese_ToolStripMenuItem.Name = "traditionalChinese_ToolStripMenuItem";
+            this.traditionalChinese_ToolStripMenuItem.Size = new System.Drawing.Size(140, 22);
+            this.traditionalChinese_ToolStripMenuItem.Text = StringDecoder.DecryptString(31958);
+            this.traditionalChinese_ToolStripMenuItem.Click += new System.EventHandler(this.traditionalChinese_ToolStripMenuItem_Click);
             // 
             // simplifiedChinese_ToolStripMenuItem
             // 

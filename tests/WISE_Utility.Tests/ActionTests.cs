@@ -283,7 +283,7 @@ public class ActionTests
             SetText(app, "tB_Web1Path", page);
             SetText(app, "tb_Web_Password", "web-pw");
             app.Set("UI_fullpath", page);
-            app.Set("UI_zip_sapth", "page.zip");
+            app.Set("UI_zip_name", "page.zip");
             app.Click("BtnUpgrade_Web1_Click");
             app.Finish();
             Assert.Equal("The Web UI was updated; reset the Web UI to change the interface.", app.Cell(0, "Detail"));

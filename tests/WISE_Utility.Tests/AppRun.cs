@@ -73,7 +73,7 @@ sealed class AppRun : IDisposable
         var seen = new List<Thread>();
         Wait(() =>
         {
-            Thread[] running = new[] { "scan_UpdDevice", "monitor_ACTION_thread", "monitor_set_thread" }.Select(Get<Thread>).Where(t => t != null).ToArray();
+            Thread[] running = new[] { "scan_UdpDevice", "monitor_ACTION_thread", "monitor_set_thread" }.Select(Get<Thread>).Where(t => t != null).ToArray();
             seen.AddRange(running);
             return running.Length == 0 && seen.All(t => !t.IsAlive) && UI(() => Get<Button>("BtnScanDevice").Enabled) ? "" : null;
         }, seconds);

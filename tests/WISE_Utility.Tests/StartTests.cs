@@ -20,7 +20,7 @@ public class StartTests
             Assert.Equal("WISE设置工具", app.UI(() => app.Form.Text));
             Assert.Equal("1. 扫描装置", app.UI(() => app.Control<Label>("step1TitleLabel").Text));
 
-            app.Call("traditionalChieses_ToolStripMenuItem_Click", null, EventArgs.Empty);
+            app.Call("traditionalChinese_ToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Equal("WISE設定工具", app.UI(() => app.Form.Text));
             Assert.Equal("IP位址", app.UI(() => app.Form.step2DataGridView.Columns["Address"].HeaderText));
             app.Stop();
@@ -30,7 +30,7 @@ public class StartTests
             Assert.Equal("zh_TW", ((XmlElement)setting.SelectSingleNode("/Setting/Language")).GetAttribute("STATUS"));
             app.Start();
             Assert.Equal("WISE設定工具", app.UI(() => app.Form.Text));
-            Assert.True(app.UI(() => app.Get<ToolStripMenuItem>("traditionalChieses_ToolStripMenuItem").Checked));
+            Assert.True(app.UI(() => app.Get<ToolStripMenuItem>("traditionalChinese_ToolStripMenuItem").Checked));
         }
     }
 
