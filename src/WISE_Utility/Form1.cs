@@ -549,8 +549,8 @@ namespace WISE_Utility
             languageToolStripMenuItem.Text = LanResource.Locale.GetString(LanResource.AP.Language_Selection);
             aboutToolStripMenuItem.Text = LanResource.Locale.GetString(LanResource.AP.About_Btn);
             menu_releaseToMemoryToolStripMenuItem.Text = LanResource.Locale.GetString(LanResource.AP.ReleaseThread_Btn);
-            step1TitleLabel.Text = LanResource.Locale.GetString(LanResource.AP.Step1Lable);
-            step2TitleLabel.Text = LanResource.Locale.GetString(LanResource.AP.Step2Lable);
+            step1TitleLabel.Text = LanResource.Locale.GetString(LanResource.AP.Step1Label);
+            step2TitleLabel.Text = LanResource.Locale.GetString(LanResource.AP.Step2Label);
             toolTip1.SetToolTip(BtnScanDevice, LanResource.Locale.GetString(LanResource.AP.Search_Btn));
             step1ErrorLabel.Text = LanResource.Locale.GetString(LanResource.AP.Release_Btn);
             foreach (DataGridViewRow item in step1DataGridView.Rows)
@@ -581,7 +581,7 @@ namespace WISE_Utility
             Passin.HeaderText = LanResource.Locale.GetString(LanResource.AP.C8);
             Message.HeaderText = LanResource.Locale.GetString(LanResource.AP.C9);
             Detail.HeaderText = LanResource.Locale.GetString(StringDecoder.DecryptString(24900));
-            step3TitleLabel.Text = LanResource.Locale.GetString(LanResource.AP.Step3Lable);
+            step3TitleLabel.Text = LanResource.Locale.GetString(LanResource.AP.Step3Label);
             firmwareTabPage.Text = LanResource.Locale.GetString(StringDecoder.DecryptString(24988));
             fwPathLabel.Text = LanResource.Locale.GetString(StringDecoder.DecryptString(25028));
             upgradeBtn.Text = LanResource.Locale.GetString(StringDecoder.DecryptString(25060));
@@ -2165,7 +2165,7 @@ namespace WISE_Utility
         {
             if (tB_UploadRuleFilePath.Text == "")
             {
-                MessageBox.Show(LanResource.Locale.GetString(LanResource.AP.No_Peth_Msg), LanResource.Locale.GetString(LanResource.AP.No_Peth_Header));
+                MessageBox.Show(LanResource.Locale.GetString(LanResource.AP.No_Path_Msg), LanResource.Locale.GetString(LanResource.AP.No_Path_Header));
                 return;
             }
 

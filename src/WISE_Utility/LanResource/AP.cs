@@ -14,9 +14,9 @@ namespace WISE_Utility.LanResource
         public const string Close_Form = "MSG_ProcessStillRunningWantToStop";
         public const string Close_Form_Header = "MSG_ProcessStillRunning";
 
-        public const string Step1Lable = "Label_Step1Title";
-        public const string Step2Lable = "Label_Scanning";
-        public const string Step3Lable = "Label_Step3Title";
+        public const string Step1Label = "Label_Step1Title";
+        public const string Step2Label = "Label_Scanning";
+        public const string Step3Label = "Label_Step3Title";
         public const string Step_2_Des = "Label_Step2Title";
         public const string Search_Btn = "Button_ScanDevice";
         public const string Release_Btn = "MSG_FailedScan";
@@ -63,8 +63,8 @@ namespace WISE_Utility.LanResource
         public const string Item_PCToDev = "Label_UpdateFromLocal";
         public const string Item_DevToDev = "Label_SourceIP";
         public const string Item_debug = "Label_BackupDebugRule";
-        public const string No_Peth_Msg = "MSG_ERROR_SelectRuleFile";
-        public const string No_Peth_Header = "Tab_RuleFunction";
+        public const string No_Path_Msg = "MSG_ERROR_SelectRuleFile";
+        public const string No_Path_Header = "Tab_RuleFunction";
         public const string err_no_fw_msg = "MSG_ERROR_SelectFirmware";
         public const string err_no_fw_Header = "Tab_FirmwareUpdate";
         public const string Empty_FilePath_message = "MSG_ERROR_SelectLogoFile";
