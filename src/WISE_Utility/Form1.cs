@@ -128,18 +128,18 @@ namespace WISE_Utility
         private TextBox tb_Web_Password;
         private TextBox tB_Web1Path;
         private Label webPasswordLabel;
-        private Button BtnExport_Web2;
+        private Button BtnReset_Web2;
         private Button BtnUpgrade_Web1;
         private Label webNoteLabel;
         private Button BtnSelect_Web1;
         private Label webPathLabel;
-        private TabPage TabItem_4_FormFile_Upload;
+        private TabPage devToDevTabPage;
         private Panel devToDevPanel;
         private PictureBox devToDevPictureBox;
         private Button btn_SelectIP;
         private TextBox tB_SourceIP;
         private Label sourceIPLabel;
-        private TabPage TabItem_5_Web_From_Device;
+        private TabPage pcToDevTabPage;
         private Panel pcToDevPanel;
         private PictureBox pcToDevPictureBox;
         private Label ruleSectionNameLabel;
@@ -147,12 +147,12 @@ namespace WISE_Utility
         private Button btn_SelectRuleFile;
         private TextBox tB_UploadRuleFilePath;
         private Label ruleFileLabel;
-        private TabPage TabItem_6_Web_From_Pc;
+        private TabPage backupTabPage;
         private Panel backupPanel;
         private PictureBox backupPictureBox;
         private Button btn_SaveFlashPath;
         private TextBox tB_SaveFlashPath;
-        private TabPage TabItem_7_Rules_From_Device;
+        private TabPage debugTabPage;
         private Panel debugPanel;
         private PictureBox debugPictureBox;
         private Button btn_SaveDebugPath;
@@ -168,10 +168,10 @@ namespace WISE_Utility
         private Label step1ErrorLabel;
         private Panel topRightpanel;
         private PictureBox scanningPictureBox;
-        private Label step2TitleLabel;
+        private Label scanningLabel;
         private Panel botRightpanel;
         private PictureBox updatingPictureBox;
-        private Label vid2RefreshLabel;
+        private Label updatingLabel;
         private Label backupPathLabel;
         private Button BtnScanDevice;
         private DataGridViewButtonColumn Stauts;
@@ -224,10 +224,10 @@ namespace WISE_Utility
             Start_rUpdateFormPC.Enabled = false;
             // Detaching these tab pages hides them. Their panels survive and are moved onto
             // ruleTabPage by cB_AdvRuleFunction_SelectedIndexChanged.
-            TabItem_4_FormFile_Upload.Parent = null;
-            TabItem_5_Web_From_Device.Parent = null;
-            TabItem_6_Web_From_Pc.Parent = null;
-            TabItem_7_Rules_From_Device.Parent = null;
+            devToDevTabPage.Parent = null;
+            pcToDevTabPage.Parent = null;
+            backupTabPage.Parent = null;
+            debugTabPage.Parent = null;
             change_language_listview();
             enable_control(true);
             step1ErrorLabel.Visible = false;
@@ -550,7 +550,7 @@ namespace WISE_Utility
             aboutToolStripMenuItem.Text = LanResource.Locale.GetString(LanResource.AP.About_Btn);
             menu_releaseToMemoryToolStripMenuItem.Text = LanResource.Locale.GetString(LanResource.AP.ReleaseThread_Btn);
             step1TitleLabel.Text = LanResource.Locale.GetString(LanResource.AP.Step1Label);
-            step2TitleLabel.Text = LanResource.Locale.GetString(LanResource.AP.Step2Label);
+            scanningLabel.Text = LanResource.Locale.GetString(LanResource.AP.Scanning_Label);
             toolTip1.SetToolTip(BtnScanDevice, LanResource.Locale.GetString(LanResource.AP.Search_Btn));
             step1ErrorLabel.Text = LanResource.Locale.GetString(LanResource.AP.Release_Btn);
             foreach (DataGridViewRow item in step1DataGridView.Rows)
@@ -562,7 +562,7 @@ namespace WISE_Utility
             cl2_step1_alias.HeaderText = LanResource.Locale.GetString(LanResource.AP.C2);
 
             step2ListViewLabel.Text = LanResource.Locale.GetString(LanResource.AP.Step_2_Des);
-            vid2RefreshLabel.Text = LanResource.Locale.GetString(LanResource.AP.Refresh_Desc);
+            updatingLabel.Text = LanResource.Locale.GetString(LanResource.AP.Refresh_Desc);
             toolTip2.SetToolTip(S2btnImport, LanResource.Locale.GetString(LanResource.AP.import_btn));
             toolTip3.SetToolTip(S2btnExport, LanResource.Locale.GetString(LanResource.AP.export_btn));
 
@@ -612,7 +612,7 @@ namespace WISE_Utility
             webNoteLabel.Text = LanResource.Locale.GetString(StringDecoder.DecryptString(25630));
             webPasswordLabel.Text = LanResource.Locale.GetString(StringDecoder.DecryptString(25662));
             BtnUpgrade_Web1.Text = LanResource.Locale.GetString(StringDecoder.DecryptString(25702));
-            BtnExport_Web2.Text = LanResource.Locale.GetString(StringDecoder.DecryptString(25728));
+            BtnReset_Web2.Text = LanResource.Locale.GetString(StringDecoder.DecryptString(25728));
 
             aboutFrm.LocaleRefresh();
             InputPasswordForm.LocaleRefresh();
@@ -1893,7 +1893,7 @@ namespace WISE_Utility
             change_Mid_panel(true);
         }
 
-        private void BtnExport_Web2_Click(object sender, EventArgs e)
+        private void BtnReset_Web2_Click(object sender, EventArgs e)
         {
             if (!step())
             {
@@ -2282,7 +2282,7 @@ namespace WISE_Utility
             this.S2btnExport = new System.Windows.Forms.Button();
             this.botRightpanel = new System.Windows.Forms.Panel();
             this.updatingPictureBox = new System.Windows.Forms.PictureBox();
-            this.vid2RefreshLabel = new System.Windows.Forms.Label();
+            this.updatingLabel = new System.Windows.Forms.Label();
             this.step2ListViewLabel = new System.Windows.Forms.Label();
             this.step2DataGridView = new System.Windows.Forms.DataGridView();
             this.Stauts = new System.Windows.Forms.DataGridViewButtonColumn();
@@ -2307,18 +2307,18 @@ namespace WISE_Utility
             this.tb_Web_Password = new System.Windows.Forms.TextBox();
             this.tB_Web1Path = new System.Windows.Forms.TextBox();
             this.webPasswordLabel = new System.Windows.Forms.Label();
-            this.BtnExport_Web2 = new System.Windows.Forms.Button();
+            this.BtnReset_Web2 = new System.Windows.Forms.Button();
             this.BtnUpgrade_Web1 = new System.Windows.Forms.Button();
             this.webNoteLabel = new System.Windows.Forms.Label();
             this.BtnSelect_Web1 = new System.Windows.Forms.Button();
             this.webPathLabel = new System.Windows.Forms.Label();
-            this.TabItem_4_FormFile_Upload = new System.Windows.Forms.TabPage();
+            this.devToDevTabPage = new System.Windows.Forms.TabPage();
             this.devToDevPanel = new System.Windows.Forms.Panel();
             this.devToDevPictureBox = new System.Windows.Forms.PictureBox();
             this.btn_SelectIP = new System.Windows.Forms.Button();
             this.tB_SourceIP = new System.Windows.Forms.TextBox();
             this.sourceIPLabel = new System.Windows.Forms.Label();
-            this.TabItem_5_Web_From_Device = new System.Windows.Forms.TabPage();
+            this.pcToDevTabPage = new System.Windows.Forms.TabPage();
             this.pcToDevPanel = new System.Windows.Forms.Panel();
             this.pcToDevPictureBox = new System.Windows.Forms.PictureBox();
             this.ruleSectionNameLabel = new System.Windows.Forms.Label();
@@ -2326,13 +2326,13 @@ namespace WISE_Utility
             this.btn_SelectRuleFile = new System.Windows.Forms.Button();
             this.tB_UploadRuleFilePath = new System.Windows.Forms.TextBox();
             this.ruleFileLabel = new System.Windows.Forms.Label();
-            this.TabItem_6_Web_From_Pc = new System.Windows.Forms.TabPage();
+            this.backupTabPage = new System.Windows.Forms.TabPage();
             this.backupPanel = new System.Windows.Forms.Panel();
             this.backupPathLabel = new System.Windows.Forms.Label();
             this.backupPictureBox = new System.Windows.Forms.PictureBox();
             this.btn_SaveFlashPath = new System.Windows.Forms.Button();
             this.tB_SaveFlashPath = new System.Windows.Forms.TextBox();
-            this.TabItem_7_Rules_From_Device = new System.Windows.Forms.TabPage();
+            this.debugTabPage = new System.Windows.Forms.TabPage();
             this.debugPanel = new System.Windows.Forms.Panel();
             this.debugPictureBox = new System.Windows.Forms.PictureBox();
             this.btn_SaveDebugPath = new System.Windows.Forms.Button();
@@ -2345,7 +2345,7 @@ namespace WISE_Utility
             this.BtnScanDevice = new System.Windows.Forms.Button();
             this.topRightpanel = new System.Windows.Forms.Panel();
             this.scanningPictureBox = new System.Windows.Forms.PictureBox();
-            this.step2TitleLabel = new System.Windows.Forms.Label();
+            this.scanningLabel = new System.Windows.Forms.Label();
             this.step1ErrorLabel = new System.Windows.Forms.Label();
             this.step1DataGridView = new System.Windows.Forms.DataGridView();
             this.cl1_step1_select = new System.Windows.Forms.DataGridViewButtonColumn();
@@ -2366,16 +2366,16 @@ namespace WISE_Utility
             this.firmwareTabPage.SuspendLayout();
             this.ruleTabPage.SuspendLayout();
             this.webUiTabPage.SuspendLayout();
-            this.TabItem_4_FormFile_Upload.SuspendLayout();
+            this.devToDevTabPage.SuspendLayout();
             this.devToDevPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.devToDevPictureBox)).BeginInit();
-            this.TabItem_5_Web_From_Device.SuspendLayout();
+            this.pcToDevTabPage.SuspendLayout();
             this.pcToDevPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pcToDevPictureBox)).BeginInit();
-            this.TabItem_6_Web_From_Pc.SuspendLayout();
+            this.backupTabPage.SuspendLayout();
             this.backupPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.backupPictureBox)).BeginInit();
-            this.TabItem_7_Rules_From_Device.SuspendLayout();
+            this.debugTabPage.SuspendLayout();
             this.debugPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.debugPictureBox)).BeginInit();
             this.mainPanel.SuspendLayout();
@@ -2497,7 +2497,7 @@ namespace WISE_Utility
             // 
             this.botRightpanel.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
             this.botRightpanel.Controls.Add(this.updatingPictureBox);
-            this.botRightpanel.Controls.Add(this.vid2RefreshLabel);
+            this.botRightpanel.Controls.Add(this.updatingLabel);
             this.botRightpanel.Location = new System.Drawing.Point(793, 7);
             this.botRightpanel.Name = "botRightpanel";
             this.botRightpanel.Size = new System.Drawing.Size(102, 24);
@@ -2514,16 +2514,16 @@ namespace WISE_Utility
             this.updatingPictureBox.TabIndex = 20;
             this.updatingPictureBox.TabStop = false;
             // 
-            // vid2RefreshLabel
+            // updatingLabel
             // 
-            this.vid2RefreshLabel.AutoSize = true;
-            this.vid2RefreshLabel.Font = new System.Drawing.Font(StringDecoder.DecryptString(32308), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
-            this.vid2RefreshLabel.ForeColor = System.Drawing.Color.Red;
-            this.vid2RefreshLabel.Location = new System.Drawing.Point(28, 6);
-            this.vid2RefreshLabel.Name = "vid2RefreshLabel";
-            this.vid2RefreshLabel.Size = new System.Drawing.Size(63, 12);
-            this.vid2RefreshLabel.TabIndex = 21;
-            this.vid2RefreshLabel.Text = StringDecoder.DecryptString(32358);
+            this.updatingLabel.AutoSize = true;
+            this.updatingLabel.Font = new System.Drawing.Font(StringDecoder.DecryptString(32308), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
+            this.updatingLabel.ForeColor = System.Drawing.Color.Red;
+            this.updatingLabel.Location = new System.Drawing.Point(28, 6);
+            this.updatingLabel.Name = "updatingLabel";
+            this.updatingLabel.Size = new System.Drawing.Size(63, 12);
+            this.updatingLabel.TabIndex = 21;
+            this.updatingLabel.Text = StringDecoder.DecryptString(32358);
             // 
             // step2ListViewLabel
             // 
@@ -2649,10 +2649,10 @@ namespace WISE_Utility
             this.functionTabControl.Controls.Add(this.firmwareTabPage);
             this.functionTabControl.Controls.Add(this.ruleTabPage);
             this.functionTabControl.Controls.Add(this.webUiTabPage);
-            this.functionTabControl.Controls.Add(this.TabItem_4_FormFile_Upload);
-            this.functionTabControl.Controls.Add(this.TabItem_5_Web_From_Device);
-            this.functionTabControl.Controls.Add(this.TabItem_6_Web_From_Pc);
-            this.functionTabControl.Controls.Add(this.TabItem_7_Rules_From_Device);
+            this.functionTabControl.Controls.Add(this.devToDevTabPage);
+            this.functionTabControl.Controls.Add(this.pcToDevTabPage);
+            this.functionTabControl.Controls.Add(this.backupTabPage);
+            this.functionTabControl.Controls.Add(this.debugTabPage);
             this.functionTabControl.Font = new System.Drawing.Font(StringDecoder.DecryptString(32878), 11.25F, System.Drawing.FontStyle.Bold);
             this.functionTabControl.Location = new System.Drawing.Point(5, 45);
             this.functionTabControl.Name = "functionTabControl";
@@ -2777,7 +2777,7 @@ namespace WISE_Utility
             this.webUiTabPage.Controls.Add(this.tb_Web_Password);
             this.webUiTabPage.Controls.Add(this.tB_Web1Path);
             this.webUiTabPage.Controls.Add(this.webPasswordLabel);
-            this.webUiTabPage.Controls.Add(this.BtnExport_Web2);
+            this.webUiTabPage.Controls.Add(this.BtnReset_Web2);
             this.webUiTabPage.Controls.Add(this.BtnUpgrade_Web1);
             this.webUiTabPage.Controls.Add(this.webNoteLabel);
             this.webUiTabPage.Controls.Add(this.BtnSelect_Web1);
@@ -2816,17 +2816,17 @@ namespace WISE_Utility
             this.webPasswordLabel.Text = StringDecoder.DecryptString(33848);
             this.webPasswordLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // BtnExport_Web2
+            // BtnReset_Web2
             // 
-            this.BtnExport_Web2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.BtnExport_Web2.Location = new System.Drawing.Point(756, 47);
-            this.BtnExport_Web2.Name = "BtnExport_Web2";
-            this.BtnExport_Web2.Size = new System.Drawing.Size(75, 25);
-            this.BtnExport_Web2.TabIndex = 9;
-            this.BtnExport_Web2.Tag = StringDecoder.DecryptString(33902);
-            this.BtnExport_Web2.Text = StringDecoder.DecryptString(33916);
-            this.BtnExport_Web2.UseVisualStyleBackColor = true;
-            this.BtnExport_Web2.Click += new System.EventHandler(this.BtnExport_Web2_Click);
+            this.BtnReset_Web2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.BtnReset_Web2.Location = new System.Drawing.Point(756, 47);
+            this.BtnReset_Web2.Name = "BtnReset_Web2";
+            this.BtnReset_Web2.Size = new System.Drawing.Size(75, 25);
+            this.BtnReset_Web2.TabIndex = 9;
+            this.BtnReset_Web2.Tag = StringDecoder.DecryptString(33902);
+            this.BtnReset_Web2.Text = StringDecoder.DecryptString(33916);
+            this.BtnReset_Web2.UseVisualStyleBackColor = true;
+            this.BtnReset_Web2.Click += new System.EventHandler(this.BtnReset_Web2_Click);
             // 
             // BtnUpgrade_Web1
             // 
@@ -2871,16 +2871,16 @@ namespace WISE_Utility
             this.webPathLabel.Text = StringDecoder.DecryptString(34196);
             this.webPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // TabItem_4_FormFile_Upload
+            // devToDevTabPage
             // 
-            this.TabItem_4_FormFile_Upload.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.TabItem_4_FormFile_Upload.Controls.Add(this.devToDevPanel);
-            this.TabItem_4_FormFile_Upload.Location = new System.Drawing.Point(4, 27);
-            this.TabItem_4_FormFile_Upload.Name = "TabItem_4_FormFile_Upload";
-            this.TabItem_4_FormFile_Upload.Padding = new System.Windows.Forms.Padding(3);
-            this.TabItem_4_FormFile_Upload.Size = new System.Drawing.Size(943, 154);
-            this.TabItem_4_FormFile_Upload.TabIndex = 3;
-            this.TabItem_4_FormFile_Upload.Text = StringDecoder.DecryptString(34256);
+            this.devToDevTabPage.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.devToDevTabPage.Controls.Add(this.devToDevPanel);
+            this.devToDevTabPage.Location = new System.Drawing.Point(4, 27);
+            this.devToDevTabPage.Name = "devToDevTabPage";
+            this.devToDevTabPage.Padding = new System.Windows.Forms.Padding(3);
+            this.devToDevTabPage.Size = new System.Drawing.Size(943, 154);
+            this.devToDevTabPage.TabIndex = 3;
+            this.devToDevTabPage.Text = StringDecoder.DecryptString(34256);
             // 
             // devToDevPanel
             // 
@@ -2932,16 +2932,16 @@ namespace WISE_Utility
             this.sourceIPLabel.Text = StringDecoder.DecryptString(34440);
             this.sourceIPLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // TabItem_5_Web_From_Device
+            // pcToDevTabPage
             // 
-            this.TabItem_5_Web_From_Device.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.TabItem_5_Web_From_Device.Controls.Add(this.pcToDevPanel);
-            this.TabItem_5_Web_From_Device.Location = new System.Drawing.Point(4, 27);
-            this.TabItem_5_Web_From_Device.Name = "TabItem_5_Web_From_Device";
-            this.TabItem_5_Web_From_Device.Padding = new System.Windows.Forms.Padding(3);
-            this.TabItem_5_Web_From_Device.Size = new System.Drawing.Size(943, 154);
-            this.TabItem_5_Web_From_Device.TabIndex = 4;
-            this.TabItem_5_Web_From_Device.Text = StringDecoder.DecryptString(34500);
+            this.pcToDevTabPage.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.pcToDevTabPage.Controls.Add(this.pcToDevPanel);
+            this.pcToDevTabPage.Location = new System.Drawing.Point(4, 27);
+            this.pcToDevTabPage.Name = "pcToDevTabPage";
+            this.pcToDevTabPage.Padding = new System.Windows.Forms.Padding(3);
+            this.pcToDevTabPage.Size = new System.Drawing.Size(943, 154);
+            this.pcToDevTabPage.TabIndex = 4;
+            this.pcToDevTabPage.Text = StringDecoder.DecryptString(34500);
             // 
             // pcToDevPanel
             // 
@@ -3014,16 +3014,16 @@ namespace WISE_Utility
             this.ruleFileLabel.Text = StringDecoder.DecryptString(34830);
             this.ruleFileLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // TabItem_6_Web_From_Pc
+            // backupTabPage
             // 
-            this.TabItem_6_Web_From_Pc.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.TabItem_6_Web_From_Pc.Controls.Add(this.backupPanel);
-            this.TabItem_6_Web_From_Pc.Location = new System.Drawing.Point(4, 27);
-            this.TabItem_6_Web_From_Pc.Name = "TabItem_6_Web_From_Pc";
-            this.TabItem_6_Web_From_Pc.Padding = new System.Windows.Forms.Padding(3);
-            this.TabItem_6_Web_From_Pc.Size = new System.Drawing.Size(943, 154);
-            this.TabItem_6_Web_From_Pc.TabIndex = 5;
-            this.TabItem_6_Web_From_Pc.Text = StringDecoder.DecryptString(34890);
+            this.backupTabPage.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.backupTabPage.Controls.Add(this.backupPanel);
+            this.backupTabPage.Location = new System.Drawing.Point(4, 27);
+            this.backupTabPage.Name = "backupTabPage";
+            this.backupTabPage.Padding = new System.Windows.Forms.Padding(3);
+            this.backupTabPage.Size = new System.Drawing.Size(943, 154);
+            this.backupTabPage.TabIndex = 5;
+            this.backupTabPage.Text = StringDecoder.DecryptString(34890);
             // 
             // backupPanel
             // 
@@ -3076,16 +3076,16 @@ namespace WISE_Utility
             this.tB_SaveFlashPath.Size = new System.Drawing.Size(552, 25);
             this.tB_SaveFlashPath.TabIndex = 10;
             // 
-            // TabItem_7_Rules_From_Device
+            // debugTabPage
             // 
-            this.TabItem_7_Rules_From_Device.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.TabItem_7_Rules_From_Device.Controls.Add(this.debugPanel);
-            this.TabItem_7_Rules_From_Device.Location = new System.Drawing.Point(4, 27);
-            this.TabItem_7_Rules_From_Device.Name = "TabItem_7_Rules_From_Device";
-            this.TabItem_7_Rules_From_Device.Padding = new System.Windows.Forms.Padding(3);
-            this.TabItem_7_Rules_From_Device.Size = new System.Drawing.Size(943, 154);
-            this.TabItem_7_Rules_From_Device.TabIndex = 6;
-            this.TabItem_7_Rules_From_Device.Text = StringDecoder.DecryptString(35188);
+            this.debugTabPage.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.debugTabPage.Controls.Add(this.debugPanel);
+            this.debugTabPage.Location = new System.Drawing.Point(4, 27);
+            this.debugTabPage.Name = "debugTabPage";
+            this.debugTabPage.Padding = new System.Windows.Forms.Padding(3);
+            this.debugTabPage.Size = new System.Drawing.Size(943, 154);
+            this.debugTabPage.TabIndex = 6;
+            this.debugTabPage.Text = StringDecoder.DecryptString(35188);
             // 
             // debugPanel
             // 
@@ -3205,7 +3205,7 @@ namespace WISE_Utility
             // 
             this.topRightpanel.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
             this.topRightpanel.Controls.Add(this.scanningPictureBox);
-            this.topRightpanel.Controls.Add(this.step2TitleLabel);
+            this.topRightpanel.Controls.Add(this.scanningLabel);
             this.topRightpanel.Location = new System.Drawing.Point(821, 7);
             this.topRightpanel.Name = "topRightpanel";
             this.topRightpanel.Size = new System.Drawing.Size(102, 24);
@@ -3222,16 +3222,16 @@ namespace WISE_Utility
             this.scanningPictureBox.TabIndex = 20;
             this.scanningPictureBox.TabStop = false;
             // 
-            // step2TitleLabel
+            // scanningLabel
             // 
-            this.step2TitleLabel.AutoSize = true;
-            this.step2TitleLabel.Font = new System.Drawing.Font(StringDecoder.DecryptString(35744), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
-            this.step2TitleLabel.ForeColor = System.Drawing.Color.Red;
-            this.step2TitleLabel.Location = new System.Drawing.Point(28, 6);
-            this.step2TitleLabel.Name = "step2TitleLabel";
-            this.step2TitleLabel.Size = new System.Drawing.Size(68, 12);
-            this.step2TitleLabel.TabIndex = 21;
-            this.step2TitleLabel.Text = StringDecoder.DecryptString(35794);
+            this.scanningLabel.AutoSize = true;
+            this.scanningLabel.Font = new System.Drawing.Font(StringDecoder.DecryptString(35744), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
+            this.scanningLabel.ForeColor = System.Drawing.Color.Red;
+            this.scanningLabel.Location = new System.Drawing.Point(28, 6);
+            this.scanningLabel.Name = "scanningLabel";
+            this.scanningLabel.Size = new System.Drawing.Size(68, 12);
+            this.scanningLabel.TabIndex = 21;
+            this.scanningLabel.Text = StringDecoder.DecryptString(35794);
             // 
             // step1ErrorLabel
             // 
@@ -3362,19 +3362,19 @@ namespace WISE_Utility
             this.ruleTabPage.ResumeLayout(false);
             this.webUiTabPage.ResumeLayout(false);
             this.webUiTabPage.PerformLayout();
-            this.TabItem_4_FormFile_Upload.ResumeLayout(false);
+            this.devToDevTabPage.ResumeLayout(false);
             this.devToDevPanel.ResumeLayout(false);
             this.devToDevPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.devToDevPictureBox)).EndInit();
-            this.TabItem_5_Web_From_Device.ResumeLayout(false);
+            this.pcToDevTabPage.ResumeLayout(false);
             this.pcToDevPanel.ResumeLayout(false);
             this.pcToDevPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pcToDevPictureBox)).EndInit();
-            this.TabItem_6_Web_From_Pc.ResumeLayout(false);
+            this.backupTabPage.ResumeLayout(false);
             this.backupPanel.ResumeLayout(false);
             this.backupPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.backupPictureBox)).EndInit();
-            this.TabItem_7_Rules_From_Device.ResumeLayout(false);
+            this.debugTabPage.ResumeLayout(false);
             this.debugPanel.ResumeLayout(false);
             this.debugPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.debugPictureBox)).EndInit();

@@ -290,7 +290,7 @@ public class ActionTests
             Assert.Equal("The Web UI was updated; reset the Web UI to change the interface.", app.Cell(1, "Detail"));
             Assert.Empty(Directory.GetFiles(app.Folder, "webpage_*"));
 
-            app.Click("BtnExport_Web2_Click");
+            app.Click("BtnReset_Web2_Click");
             app.Finish();
             Assert.Equal("Web UI reset completed", app.Cell(0, "Detail"));
             Assert.Equal("Web UI reset completed", app.Cell(1, "Detail"));

@@ -15,7 +15,7 @@ namespace WISE_Utility.LanResource
         public const string Close_Form_Header = "MSG_ProcessStillRunning";
 
         public const string Step1Label = "Label_Step1Title";
-        public const string Step2Label = "Label_Scanning";
+        public const string Scanning_Label = "Label_Scanning";
         public const string Step3Label = "Label_Step3Title";
         public const string Step_2_Des = "Label_Step2Title";
         public const string Search_Btn = "Button_ScanDevice";
