@@ -418,7 +418,7 @@ namespace WISE_Utility
                 }
 
                 XmlElement xn = (XmlElement)node;
-                String language = Convert.ToString(xn.GetAttributeNode("STATUS").Value);
+                String language = xn.GetAttributeNode("STATUS").Value;
                 switch (language)
                 {
                     case "zh_TW":
@@ -687,8 +687,7 @@ namespace WISE_Utility
             {
                 if (e.Value != null && Convert.ToString(e.Value) != "") //has password;
                 {
-                    string strData = new string('*', 10);
-                    e.Value = strData;
+                    e.Value = new string('*', 10);
                     e.CellStyle.BackColor = Color.White;
                 }
                 else
@@ -777,9 +776,8 @@ namespace WISE_Utility
                         step2DataGridViewUpdateRowsValue(e.RowIndex, "Passin", this.InputPasswordForm.password, Color.Black, false);
                     }
 
-                    // 0 % mutexCount is 0, so single-device workers always share mutex 0 with
-                    // worker 0 of a batch run.
-                    set_class = new ActCheckInfo(BlockMutex[0 % mutexCount],
+                    // Single-device workers always share mutex 0 with worker 0 of a batch run.
+                    set_class = new ActCheckInfo(BlockMutex[0],
                         this,
                         e.RowIndex,
                         step2DataGridView.Rows[e.RowIndex].Cells["Address"].Value.ToString(),
@@ -1034,7 +1032,7 @@ namespace WISE_Utility
             // enable_control(false) has just turned off AllowUserToAddRows, which removes the
             // grid's trailing new row. So Rows.Count - 1 is the row added above, and the worker
             // reports to that row.
-            set_class = new ActCheckInfo(BlockMutex[0 % mutexCount],
+            set_class = new ActCheckInfo(BlockMutex[0],
                    this,
                    step2DataGridView.Rows.Count - 1,
                    wiseIP,
@@ -1381,7 +1379,7 @@ namespace WISE_Utility
                     string Row_Address = row.GetAttribute("Address");
                     string Row_Password;
 
-                    if (System.Convert.ToString(row.GetAttribute("Password")) == "")
+                    if (row.GetAttribute("Password") == "")
                     {
                         Row_Password = "";
                     }
