@@ -19,14 +19,14 @@ namespace WISE_Utility
         }
         override public void start()
         {
-            double foot_print = 5;
+            double all_task_num = 5;
             try
             {
                 Block_M.WaitOne();
                 if (login_process() == true)
                 {
                     start_alive_timer();
-                    MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(1, foot_print), System.Drawing.Color.Black, false); // 執行步驟 
+                    MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(1, all_task_num), System.Drawing.Color.Black, false); // 執行步驟 
                     MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_status", LanResource.Locale.GetString("MSG_UploadingFile"), System.Drawing.Color.Blue, true); // 執行步驟 
 
                     string _url = "http://" + IP + "/dll/upload.dll?rand=" + DateTime.Now.Ticks.ToString();
@@ -34,17 +34,17 @@ namespace WISE_Utility
                     if (no_error)
                     {
                         // 加工進度!
-                        MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(2, foot_print), System.Drawing.Color.Black, false); // 執行步驟 
+                        MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(2, all_task_num), System.Drawing.Color.Black, false); // 執行步驟 
                         if (log_process("1") == true)
                         {
                             // 加工進度!
-                            MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(3, foot_print), System.Drawing.Color.Black, false); // 執行步驟 
+                            MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(3, all_task_num), System.Drawing.Color.Black, false); // 執行步驟 
 
                             MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_status", LanResource.Locale.GetString("MSG_UpdatingProcedure"), System.Drawing.Color.Blue, true); // 執行步驟 
                             if (update_process() == true)
                             {
                                 // 加工進度!
-                                MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(4, foot_print), System.Drawing.Color.Black, false); // 執行步驟 
+                                MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(4, all_task_num), System.Drawing.Color.Black, false); // 執行步驟 
 
                                 MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_status", LanResource.Locale.GetString("MSG_UpdatingFile"), System.Drawing.Color.Blue, true); // 執行步驟
                                 check_process();
@@ -69,7 +69,7 @@ namespace WISE_Utility
                 logout_process();
             }
             // 加工進度!
-            MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(5, foot_print), System.Drawing.Color.Black, false); // 執行步驟 
+            MAIN_F.step2DataGridViewUpdateRowsValue(Index, "step2_progress", get_progress_now_percentage(5, all_task_num), System.Drawing.Color.Black, false); // 執行步驟 
 
             stop_alive_timer();
             Block_M.ReleaseMutex();
